@@ -1,0 +1,999 @@
+using System;
+using System.Windows.Markup;
+using System.Windows;
+using System.Xml;
+using System.Reflection;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.Windows.Forms;
+using Autodesk.Windows;
+using Autodesk.Windows.ToolBars;
+using WPFCustomControls;
+using QATServices;
+using System.Windows.Input;
+using System.Windows.Media;
+using MaxSDK.AssetManagement;
+using MaxSDK.Util;
+using AssemblyLoader;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static b.Progress.State InitProgress;
+
+    [FixedAddressValueType]
+    internal static bool UnloadHooked;
+
+    [FixedAddressValueType]
+    internal static b.Progress.State ExitProgress;
+
+    [FixedAddressValueType]
+    internal static b.Progress.State RegisterProgress;
+
+    [FixedAddressValueType]
+    internal static int ExitSignaled;
+
+    [FixedAddressValueType]
+    internal static int UnloadRegistrations;
+
+    [FixedAddressValueType]
+    internal static b.Progress.State UnloadProgress;
+
+    [FixedAddressValueType]
+    internal static ulong __exit_list_size_app_domain;
+
+    [FixedAddressValueType]
+    internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+
+    [FixedAddressValueType]
+    internal unsafe static delegate*<void>* __onexitend_app_domain;
+
+    [FixedAddressValueType]
+    internal static int LockDepth;
+
+    [FixedAddressValueType]
+    internal unsafe static void* LockHandle;
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeManagedObjectRoot(ManagedObjectRoot* d)
+    {
+        // The native struct stores a GCHandle as a 64-bit integer in its first field. It is turned
+        // back into a handle here, freed, and the field is zeroed so a later read cannot reuse the
+        // released handle.
+        IntPtr intPtr = new IntPtr(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeRecentDocumentListRoot(RecentDocumentListRoot* d)
+    {
+        IntPtr intPtr = new IntPtr(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeImageSourceRoot(ImageSourceRoot* d)
+    {
+        IntPtr intPtr = new IntPtr(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeManagedItemRoot(ManagedItemRoot* d)
+    {
+        IntPtr intPtr = new IntPtr(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    internal unsafe static string LoadResourceString(int resourceId)
+    {
+        ResourceManager* resMgr = getResMgr();
+        HINSTANCE__* resMgr2 = GetResourceInstance(getResMgr());
+        return new string(ResourceLoadString(resMgr, resourceId, resMgr2));
+    }
+
+    /// <summary>
+    /// Returns the parsed XAML object tree, or null when the path is null, empty or missing, or
+    /// when parsing fails. Failures are reported in a message box instead of being thrown to the
+    /// caller.
+    /// </summary>
+    internal static object LoadXamlFile(string aFilePath)
+    {
+        XmlTextReader xmlTextReader = null;
+        if (!string.IsNullOrEmpty(aFilePath) && File.Exists(aFilePath))
+        {
+            object result = null;
+            XmlTextReader xmlTextReader2 = new XmlTextReader(aFilePath);
+            // DTDs are ignored and the resolver is set to null, so the layout file cannot pull in
+            // external entities or documents while it is read.
+            xmlTextReader2.DtdProcessing = DtdProcessing.Ignore;
+            xmlTextReader2.XmlResolver = null;
+            bool flag = false;
+            try
+            {
+                xmlTextReader = xmlTextReader2;
+                try
+                {
+                    result = XamlReader.Load(xmlTextReader);
+                }
+                catch (XamlParseException ex)
+                {
+                    System.Windows.MessageBox.Show(string.Format(LoadResourceString(180), ex.Message), LoadResourceString(181), MessageBoxButton.OK, MessageBoxImage.Hand);
+                }
+                catch (Exception ex2)
+                {
+                    System.Windows.MessageBox.Show(string.Format(LoadResourceString(182), ex2.Message), LoadResourceString(183), MessageBoxButton.OK, MessageBoxImage.Hand);
+                }
+
+                // The reader is closed on the normal path. The finally block disposes it only when
+                // this line was not reached.
+                xmlTextReader.Close();
+                flag = true;
+            }
+            finally
+            {
+                if (!flag)
+                {
+                    ((IDisposable)xmlTextReader).Dispose();
+                }
+            }
+
+            ((IDisposable)xmlTextReader).Dispose();
+            return result;
+        }
+
+        return null;
+    }
+
+    internal unsafe static void ConfigureApplicationMenu(MaxApp.ApplicationMenuBuilder* d)
+    {
+        Autodesk.Windows.ComponentManager.ApplicationMenu.OpenDocumentsButton.IsVisible = false;
+        Autodesk.Windows.ComponentManager.ApplicationMenu.DocumentListType = default(DocumentListType);
+        Autodesk.Windows.ComponentManager.ApplicationMenu.RecentDocumentsButton.IsVisible = false;
+        Autodesk.Windows.ComponentManager.ApplicationMenu.IsDocumentGroupByButtonVisible = false;
+        Autodesk.Windows.ComponentManager.ApplicationMenu.DocumentGroupBy = (DocumentGroupBy)1;
+    }
+
+    internal unsafe static void SetRecentDocumentList(MaxApp.ApplicationMenuBuilder* d, MaxApp.ApplicationRecentDocumentList* list)
+    {
+        // Looks up the managed list held by the recent-document wrapper and stores it in the
+        // builder's own handle. Both handles then point at the same object.
+        MaxApp.ApplicationRecentDocumentList* recentDocumentList = list;
+        MaxApp.RecentDocumentList recentDocumentList2 = GetRecentDocumentList(recentDocumentList);
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = recentDocumentList2;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static RecentDocumentListRoot* AssignRecentDocumentList(RecentDocumentListRoot* d, MaxApp.RecentDocumentList t)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return d;
+    }
+
+    internal unsafe static ImageSource GetImageSource(ImageSourceRoot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImageSource)gCHandle.Target;
+    }
+
+    internal unsafe static int GetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount;
+    }
+
+    internal unsafe static void SetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d, int count)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount = count;
+    }
+
+    internal unsafe static int GetRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return ((MaxApp.RecentDocumentList)gCHandle.Target).Count;
+    }
+
+    internal unsafe static void DestroyNativeString(ManagedServices.NativeString* d)
+    {
+        DestroyString((CStr*)d);
+    }
+
+    internal unsafe static MaxApp.RecentDocumentList GetRecentDocumentList(MaxApp.ApplicationRecentDocumentList* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (MaxApp.RecentDocumentList)gCHandle.Target;
+    }
+
+    internal unsafe static MaxApp.RecentDocumentList GetRootRecentDocumentList(RecentDocumentListRoot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (MaxApp.RecentDocumentList)gCHandle.Target;
+    }
+
+    internal unsafe static void DestroyActionItemMap(stdext.ActionItemMap* d)
+    {
+        DestroyHashTable((stdext.ActionItemHashTable*)d);
+    }
+
+    internal unsafe static int GetQuickAccessItemCount(HostApplicationServicesImp* d)
+    {
+        return Autodesk.Windows.ComponentManager.QuickAccessToolBar.Items.Count;
+    }
+
+    internal unsafe static void SetColorTheme(HostApplicationServicesImp* d, IColorManager.AppFrameColorTheme index)
+    {
+        switch (index)
+        {
+            case IColorManager.AppFrameColorTheme.DarkTheme:
+                Autodesk.Windows.ComponentManager.CurrentTheme = Autodesk.Internal.Windows.Themes.Dark;
+                // The ComponentManager theme is switched before the native color theme, so both
+                // sides agree before the frame refreshes.
+                SetDarkTheme(GetColorTheme());
+                break;
+            case IColorManager.AppFrameColorTheme.LightTheme:
+                Autodesk.Windows.ComponentManager.CurrentTheme = Autodesk.Internal.Windows.Themes.Light;
+                SetLightTheme(GetColorTheme());
+                break;
+        }
+
+        // A theme value other than dark or light leaves both themes unchanged, but the frame is
+        // still refreshed whenever an application exists.
+        if (pApp != null)
+        {
+            RefreshAppFrame(pApp);
+        }
+    }
+
+    internal unsafe static HWND__* GetApplicationWindow(HostApplicationServicesImp* d)
+    {
+        IntPtr applicationWindow = Autodesk.Windows.ComponentManager.ApplicationWindow;
+        return (HWND__*)applicationWindow.ToPointer();
+    }
+
+    internal unsafe static void SetApplicationWindow(HostApplicationServicesImp* d, HWND__* hWnd)
+    {
+        nint applicationWindow = new nint(hWnd);
+        Autodesk.Windows.ComponentManager.ApplicationWindow = applicationWindow;
+    }
+
+    internal unsafe static bool AreKeyTipsVisible(HostApplicationServicesImp* d)
+    {
+        return Autodesk.Windows.ComponentManager.AreKeyTipsVisible;
+    }
+
+    internal unsafe static void InvalidateRibbon(HostApplicationServicesImp* d)
+    {
+        FrameworkElement ribbon = Autodesk.Windows.ComponentManager.Ribbon;
+        if (null != ribbon)
+            ribbon.InvalidateVisual();
+    }
+
+    internal unsafe static void MaximizeWindow(HostApplicationServicesImp* d)
+    {
+        MaximizeMainWindow();
+    }
+
+    internal unsafe static bool IsMainToolTipOpen(HostApplicationServicesImp* d)
+    {
+        // The "as" cast gives null for a ribbon of any other type, so the method then reports that
+        // no tooltip is open.
+        MaxRibbonControl ribbon = (object)Autodesk.Windows.ComponentManager.Ribbon as MaxRibbonControl;
+        int num;
+        if (null != ribbon && ribbon.IsMainToolTipOpen)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+
+        return (byte)num != 0;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeManagedCallbackRoot(ManagedCallbackRoot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static RibbonItemRoot* SetRibbonItem(RibbonItemRoot* d, RibbonItem t)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return d;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static RibbonItemRoot* InitRibbonItemRoot(RibbonItemRoot* d)
+    {
+        // The handle is allocated with a null target, so the slot is valid at once and a ribbon
+        // item can be assigned later through SetRibbonItem.
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)d = (long)intPtr;
+        return d;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeRibbonItemRoot(RibbonItemRoot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    /// <summary>
+    /// This copies a root by allocating a second handle to the same target. Each root then owns its
+    /// own handle and must be freed on its own.
+    /// </summary>
+    internal unsafe static RibbonItemRoot* InitRibbonItemRoot(RibbonItemRoot* d, RibbonItemRoot* r)
+    {
+        nint intPtr = new nint(*(long*)r);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr intPtr3 = (IntPtr)GCHandle.Alloc(gCHandle.Target);
+        *(long*)d = (long)intPtr3;
+        return d;
+    }
+
+    internal unsafe static void InitializeInfoCenter(InfoCenterHostImp* d)
+    {
+    }
+
+    internal unsafe static HWND__* GetInfoCenterWindow(InfoCenterHostImp* d)
+    {
+        return (null != Autodesk.Windows.ComponentManager.InfoCenterToolBarHost)
+           ? (HWND__*)Autodesk.Windows.ComponentManager.InfoCenterToolBarHost.Handle.ToPointer()
+           : (HWND__*)null;
+    }
+
+    internal unsafe static bool InfoCenterHasFocus(InfoCenterHostImp* d)
+    {
+        HWND__* ptr;
+        if (null != Autodesk.Windows.ComponentManager.InfoCenterToolBarHost)
+        {
+            IntPtr intPtr = Autodesk.Windows.ComponentManager.InfoCenterToolBarHost.Handle;
+            
+            ptr = (HWND__*)intPtr.ToPointer();
+        }
+        else
+        {
+            ptr = (HWND__*)null;
+        }
+
+        // When there is no info center host, the pointer is null, so the result is true only when
+        // GetFocus also returns null.
+        return (byte)((nint)GetFocus() == (nint)ptr ? 1 : 0) != 0;
+    }
+
+    internal unsafe static MaxApp.ManagedAssemblyLoader* CreateAssemblyLoader(MaxApp.ManagedAssemblyLoader* d)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(new Loader());
+        *(long*)d = (long)intPtr;
+        return d;
+    }
+
+    /// <summary>
+    /// Assemblies are shut down first, then the target is cleared while the handle stays allocated.
+    /// Later calls such as SetShowMessageOnError can still read the slot and find null.
+    /// </summary>
+    internal unsafe static void ShutDownAssemblyLoader(MaxApp.ManagedAssemblyLoader* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        ((Loader)gCHandle.Target).ShutDownAssemblies();
+        intPtr = new nint(*(long*)d);
+        GCHandle gCHandle2 = (GCHandle)intPtr;
+        gCHandle2.Target = null;
+    }
+
+    internal unsafe static void SetShowMessageOnError(MaxApp.ManagedAssemblyLoader* d, bool value)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // The target is null after ShutDownAssemblyLoader, so the setting is skipped once the
+        // loader has been shut down.
+        if (null != gCHandle.Target)
+        {
+            intPtr = new nint(*(long*)d);
+            GCHandle gCHandle2 = (GCHandle)intPtr;
+            ((Loader)gCHandle2.Target).ShowMessageOnError = value;
+        }
+    }
+
+    /// <summary>
+    /// Clearing the source on close means the next opening rebuilds the list from the current undo
+    /// history, with no stale entries.
+    /// </summary>
+    internal static void OnUndoDropDownClosed(object sender, EventArgs __unnamed001)
+    {
+        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
+        if (toolBarHistoryButton != null)
+        {
+            toolBarHistoryButton.ItemsSource = null;
+        }
+    }
+
+    internal unsafe static void OnUndoDropDownOpening(object sender, EventArgs __unnamed001)
+    {
+        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
+        if (toolBarHistoryButton != null)
+        {
+            ObservableCollection<object> observableCollection = new ObservableCollection<object>();
+            int num = 0;
+            // Descriptions are read from index 0 upward until the first null. An empty history
+            // gives an empty collection, not a null source.
+            if (GetUndoDescription(getUndoMgr(), 0) != null)
+            {
+                do
+                {
+                    observableCollection.Add(new f.DropDownCommandItem(new string(FormatUndoDescription(getUndoMgr(), GetUndoDescription(getUndoMgr(), num), 20883))));
+                    num++;
+                }
+                while (GetUndoDescription(getUndoMgr(), num) != null);
+            }
+
+            toolBarHistoryButton.ItemsSource = observableCollection;
+        }
+    }
+
+    internal static void OnRedoDropDownClosed(object sender, EventArgs __unnamed001)
+    {
+        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
+        if (toolBarHistoryButton != null)
+        {
+            toolBarHistoryButton.ItemsSource = null;
+        }
+    }
+
+    internal unsafe static void OnRedoDropDownOpening(object sender, EventArgs __unnamed001)
+    {
+        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
+        if (toolBarHistoryButton != null)
+        {
+            ObservableCollection<object> observableCollection = new ObservableCollection<object>();
+            int num = 0;
+            if (GetRedoDescription(getUndoMgr(), 0) != null)
+            {
+                do
+                {
+                    observableCollection.Add(new f.DropDownCommandItem(new string(FormatUndoDescription(getUndoMgr(), GetRedoDescription(getUndoMgr(), num), 20884))));
+                    num++;
+                }
+                while (GetRedoDescription(getUndoMgr(), num) != null);
+            }
+
+            toolBarHistoryButton.ItemsSource = observableCollection;
+        }
+    }
+
+    internal unsafe static QATActionItemCommand CreateActionItemCommand(ActionItem* pActionItem)
+    {
+        // A null action item yields a null command instead of a wrapper around a null pointer.
+        return (null != pActionItem)
+           ? new QATActionItemCommand(pActionItem)
+           : null;
+    }
+
+    internal static void SetUpUndoButton(ToolBarHistoryButton undoButton)
+    {
+        f.UndoCommandHandler undoCommandHandler = new f.UndoCommandHandler(undoButton);
+        undoButton.CommandHandler = undoCommandHandler;
+        // The initial enabled state is read from the handler once. After that,
+        // EnableUsingCommandHandler lets the handler drive it.
+        undoButton.IsEnabled = undoCommandHandler.CanExecute(undoButton);
+        undoButton.EnableUsingCommandHandler = true;
+        undoButton.DropDownClosed += OnUndoDropDownClosed;
+        undoButton.DropDownOpening += OnUndoDropDownOpening;
+    }
+
+    internal static void SetUpRedoButton(ToolBarHistoryButton redoButton)
+    {
+        f.RedoCommandHandler redoCommandHandler = new f.RedoCommandHandler(redoButton);
+        redoButton.CommandHandler = redoCommandHandler;
+        redoButton.IsEnabled = redoCommandHandler.CanExecute(redoButton);
+        redoButton.EnableUsingCommandHandler = true;
+        redoButton.DropDownClosed += OnRedoDropDownClosed;
+        redoButton.DropDownOpening += OnRedoDropDownOpening;
+    }
+
+    internal unsafe static void InitializeQuickAccessToolBar()
+    {
+        SubscribeToColorThemeChanges();
+        Autodesk.Windows.ComponentManager.QuickAccessToolBar.Items.CollectionChanged += OnQuickAccessItemsChanged;
+        AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.NewButton, 40004, 0);
+        AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.OpenButton, 40003, 0);
+        AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.SaveButton, 40006, 0);
+        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)(object)AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.UndoButton, 40015, 0);
+        ToolBarHistoryButton toolBarHistoryButton2 = (ToolBarHistoryButton)(object)AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.RedoButton, 40016, 0);
+        // The requery and the tooltip hook run only when the toolbar exists and both history
+        // buttons were created as ToolBarHistoryButton instances.
+        if (null != Autodesk.Windows.ComponentManager.QuickAccessToolBar && null != toolBarHistoryButton && null != toolBarHistoryButton2)
+        {
+            CommandManager.InvalidateRequerySuggested();
+            TooltipOpenedEventReceiver tooltipOpenedEventReceiver = new TooltipOpenedEventReceiver();
+            Autodesk.Windows.ComponentManager.ToolTipOpened += tooltipOpenedEventReceiver.OnTooltipOpened;
+        }
+    }
+
+    internal unsafe static void FreeRecentDocumentList(MaxApp.ApplicationRecentDocumentList* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    internal unsafe static void ShowWelcomeScreenAtStartup(MaxApp.WelcomeScreenManager* d, HWND__* owner)
+    {
+        if (WelcomeScreenWindow.GetShowAtStartupSetting())
+        {
+            ShowWelcomeScreen(d, owner);
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeManagedValueRoot(ManagedValueRoot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    /// <summary>
+    /// Returns true when no DllMain reason has been recorded, or when a vcclrit reason is set.
+    /// Otherwise it returns false while the recorded DllMain reason is 1 or 0, and true for any
+    /// other value.
+    /// </summary>
+    internal unsafe static bool IsSafeToInitialize()
+    {
+        int num;
+        if (__native_dllmain_reason != uint.MaxValue)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+
+        if ((byte)num == 0)
+        {
+            return true;
+        }
+
+        int num2;
+        if (__native_vcclrit_reason != uint.MaxValue)
+        {
+            num2 = 1;
+        }
+        else
+        {
+            num2 = 0;
+        }
+
+        if ((byte)num2 != 0)
+        {
+            return true;
+        }
+
+        int num3;
+        if ((byte)((__native_dllmain_reason == 1) ? 1 : 0) == 0 && (byte)((__native_dllmain_reason == 0) ? 1 : 0) == 0)
+        {
+            num3 = 1;
+        }
+        else
+        {
+            num3 = 0;
+        }
+
+        return (byte)num3 != 0;
+    }
+
+    internal unsafe static int KeepModuleAlive(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    internal static bool IsInitializationNeeded()
+    {
+        int num;
+        // Process startup is needed once per process. Domain startup is needed only when the
+        // domain has not started and the native startup state is still uninitialized.
+        if ((IsProcessStartup() && !ProcessStarted) || (IsDomainStartup() && !DomainStarted && __native_startup_state == __enative_startup_state.__uninitialized))
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+
+        return (byte)num != 0;
+    }
+
+    internal static void ResetUnloadRegistrations()
+    {
+        UnloadRegistrations = 0;
+    }
+
+    internal static void ResetExitSignaled()
+    {
+        ExitSignaled = 0;
+    }
+
+    internal static void ResetUnloadHooked()
+    {
+        UnloadHooked = false;
+    }
+
+    internal static void ResetInitProgress()
+    {
+        InitProgress = b.Progress.State.Uninitialized;
+    }
+
+    internal static void ResetRegisterProgress()
+    {
+        RegisterProgress = b.Progress.State.Uninitialized;
+    }
+
+    internal unsafe static void ResetUnloadProgress()
+    {
+        UnloadProgress = b.Progress.State.Uninitialized;
+    }
+
+    internal static void ResetExitProgress()
+    {
+        ExitProgress = b.Progress.State.Uninitialized;
+    }
+
+    internal unsafe static void StartDefaultDomainInitialization(b.LanguageSupport* d)
+    {
+        // The slot text is set before the step runs, so a failure inside InitializeDefaultDomain
+        // reports this specific message.
+        SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomain();
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void RegisterUnloadEvents(b.LanguageSupport* d)
+    {
+        SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterUnloadHandler((EventHandler)OnDomainUnload);
+    }
+
+    internal static void RunAppExitCallbacks()
+    {
+        _app_exit_callback();
+    }
+
+    /// <summary>
+    /// The exit callbacks run before the C runtime is torn down. The native state is reset only
+    /// when native startup actually happened, so a later initialization can run again.
+    /// </summary>
+    internal unsafe static int ExitNative(void* cookie)
+    {
+        _exit_callback();
+        ProcessStarted = false;
+        if (NativeStarted)
+        {
+            _cexit();
+            __native_startup_state = __enative_startup_state.__uninitialized;
+            NativeStarted = false;
+        }
+
+        DomainStarted = false;
+        return 0;
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [PrePrepareMethod]
+    internal static void OnDomainUnload(object source, EventArgs arguments)
+    {
+        // Exchange lets only the first unload signal run the cleanup, and only when unload
+        // handlers were registered. Native cleanup runs only when this drops the last module
+        // reference.
+        if (UnloadRegistrations != 0 && Interlocked.Exchange(ref ExitSignaled, 1) == 0)
+        {
+            bool num = Interlocked.Decrement(ref ModuleReferences) == 0;
+            RunAppExitCallbacks();
+            if (num)
+            {
+                CleanupNative();
+            }
+        }
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [DebuggerStepThrough]
+    internal unsafe static void CleanupAfterFailure(b.LanguageSupport* d, Exception innerException)
+    {
+        try
+        {
+            // This mirrors the normal unload path. Any exception raised during cleanup is wrapped
+            // together with the original load failure, so neither error is lost.
+            bool num = Interlocked.Decrement(ref ModuleReferences) == 0;
+            RunAppExitCallbacks();
+            if (num)
+            {
+                CleanupNative();
+            }
+        }
+        catch (Exception e)
+        {
+            ThrowNestedLoadException(innerException, e);
+        }
+        catch            
+{
+            ThrowNestedLoadException(innerException, null);
+        }
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void Initialize(b.LanguageSupport* d)
+    {
+        bool flag = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            // The slot message is the text used in the load exception if a later step fails. Steps
+            // such as StartDefaultDomainInitialization overwrite it with a more specific message
+            // first.
+            SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load.\n");
+            RuntimeHelpers.PrepareConstrainedRegions();
+            // The increment sits in a finally block inside a constrained region, so a thread abort
+            // cannot separate the increment from setting the flag. The flag tells the catch blocks
+            // whether a reference must be released.
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref ModuleReferences);
+                flag = true;
+            }
+
+            InitializeModule(d);
+        }
+        catch (Exception ex)
+        {
+            if (flag)
+            {
+                CleanupAfterFailure(d, ex);
+            }
+
+            ThrowLoadException(GetHandleSlot((NativeHandleSlot*)d), ex);
+        }
+        catch            
+{
+            if (flag)
+            {
+                CleanupAfterFailure(d, null);
+            }
+
+            ThrowLoadException(GetHandleSlot((NativeHandleSlot*)d), null);
+        }
+    }
+
+    internal unsafe static b.LanguageSupport* CreateLanguageSupport(b.LanguageSupport* d)
+    {
+        // The slot begins as a handle with a null target. FreeHandleSlot must be called exactly
+        // once to release it.
+        AllocHandleSlot((NativeHandleSlot*)d);
+        return d;
+    }
+
+    internal unsafe static void DestroyLanguageSupport(b.LanguageSupport* d)
+    {
+        FreeHandleSlot((NativeHandleSlot*)d);
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static NativeHandleSlot* AllocHandleSlot(NativeHandleSlot* d)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+        *(long*)d = (long)intPtr;
+        return d;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeHandleSlot(NativeHandleSlot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(long*)d = 0L;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static NativeHandleSlot* SetHandleSlot(NativeHandleSlot* d, string t)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return d;
+    }
+
+    internal unsafe static string GetHandleSlot(NativeHandleSlot* d)
+    {
+        nint intPtr = new nint(*(long*)d);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (string)gCHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static ValueType GetLockHandle()
+    {
+        if (LockHandle != null)
+        {
+            IntPtr value = new IntPtr(LockHandle);
+            return (ValueType)GCHandle.FromIntPtr(value);
+        }
+
+        return null;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool IsLockCreated()
+    {
+        int num;
+        if (GetLock() == null)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = 1;
+        }
+
+        return (byte)num != 0;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void AddLockReference()
+    {
+        // The lock object is created lazily on the first reference. LockDepth counts references
+        // and starts from 0, so the first caller brings it to 1.
+        if (!IsLockCreated())
+        {
+            object syncRoot = new object();
+            LockHandle = null;
+            SetLock(syncRoot);
+            LockDepth = 0;
+        }
+
+        LockDepth++;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool EnterLock()
+    {
+        bool result = false;
+        if (IsLockCreated())
+        {
+            Monitor.Enter(GetLock());
+            result = true;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool ExitLock()
+    {
+        bool result = false;
+        if (IsLockCreated())
+        {
+            Monitor.Exit(GetLock());
+            result = true;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool EnsureLock()
+    {
+        AddLockReference();
+        return IsLockCreated();
+    }
+
+    [DebuggerStepThrough]
+    internal static void RemoveLockReference()
+    {
+        // The lock is destroyed when the last reference is removed. Calls must pair with
+        // AddLockReference, or the count goes below zero and the lock is never destroyed.
+        LockDepth--;
+        if (LockDepth == 0)
+        {
+            DestroyLock();
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_m()
+    {
+        bool flag = true;
+        int result = 0;
+        // The exit list is allocated only when the lock exists, and the method returns 1 only in
+        // that case.
+        if (EnsureLock() == flag)
+        {
+            // 256 bytes hold 32 eight-byte function pointers, which matches the recorded size of
+            // 32. Begin equals end, which marks the list as empty. The pointer is stored encoded.
+            IntPtr intPtr = Marshal.AllocHGlobal(256);
+            ExitListBegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            ExitListEnd = ExitListBegin;
+            ExitListSize = 32uL;
+            result = 1;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_app_domain()
+    {
+        bool flag = true;
+        if (EnsureLock() == flag)
+        {
+            IntPtr intPtr = Marshal.AllocHGlobal(256);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32uL;
+        }
+
+        // Unlike _initatexit_m, this reports success even when the lock could not be created and
+        // no list was allocated.
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(b.ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        ModuleHandle moduleHandle = GetThisModuleHandle();
+        // The "pointer" passed in is a metadata method token. It is resolved against this module
+        // and converted into a callable function pointer.
+        RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)(nint)methodToken);
+        IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
+    }
+}

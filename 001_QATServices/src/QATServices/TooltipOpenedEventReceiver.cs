@@ -1,0 +1,11 @@
+namespace QATServices
+{
+    /// <summary>
+    /// Receiver with no state; construction does nothing.
+    /// </summary>
+    class TooltipOpenedEventReceiver
+    {
+        public TooltipOpenedEventReceiver()
+        {}
+    }
+}

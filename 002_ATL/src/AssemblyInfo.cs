@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+using System.Reflection;
+
+[assembly: AssemblyVersionAttribute("1.0.0.0")]

@@ -58,12 +58,12 @@ internal partial class Module1
     internal static b.eu currentDomainHandle;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe void** __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static unsafe void** __onexitend_app_domain;
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowInvalidArgException();
@@ -72,12 +72,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Class_ID* ClassIdConstruct(Class_ID* p0, uint p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CStr* CStrConstruct(CStr* p0, CStr* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void CStrDestruct(CStr* p0);
@@ -90,95 +90,108 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void DotNetClassClassDestruct(MXS_dotNet.dotNetClassClass* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void delete(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void* NewArray(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void* @new(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CStr* CStrConstruct(CStr* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern sbyte* CStrData(CStr* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CStr* CStrAssign(CStr* p0, CStr* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int _purecall();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void DeleteArray(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void ReleaseBlock(void* p0);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern Value* GetEventHandlers(MXS_dotNet.dotNetBase* p0, Value* p1);
+    /// <summary>
+    /// A script array of the handlers added for the event name, in the order they were added.
+    /// </summary>
+    public static unsafe Value* GetEventHandlers(MXS_dotNet.dotNetBase* p0, Value* p1)
+    {
+        string eventName = (string)bbf(p1, typeof(string));
+        Array* array = ArrayConstruct((Array*)@new((uint)sizeof(Array)), 0);
+        foreach (MXS_dotNet.event_delegate_pair pair in EventDelegatePairs(*(MXS_dotNet.DotNetObjectWrapper**)((long)p0 + 16)))
+        {
+            if (string.Equals(pair.m_event_name, eventName, StringComparison.OrdinalIgnoreCase))
+            {
+                ArrayAppend(array, pair.m_handler);
+            }
+        }
+        return (Value*)array;
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern MXS_dotNet.dotNetClass* DotNetClassConstruct(MXS_dotNet.dotNetClass* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern RuntimeError* RuntimeErrorConstruct(RuntimeError* p0, sbyte* p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void* TlsGetValue(uint p0);
@@ -203,17 +216,17 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern MXS_dotNet.dotNetMethod* DotNetMethodConstruct(MXS_dotNet.dotNetMethod* p0, sbyte* p1, MXS_dotNet.DotNetObjectWrapper* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* _get_key_arg(Value** p0, int p1, Value* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern ConversionError* ConversionErrorConstruct(ConversionError* p0, Value* p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern RuntimeError* RuntimeErrorConstruct(RuntimeError* p0, sbyte* p1);
@@ -246,7 +259,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CStr* CStrConcat(CStr* p0, CStr* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern UnknownSystemException* UnknownSystemExceptionConstruct(UnknownSystemException* p0);
@@ -255,37 +268,37 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value** ArrayItemRef(Array* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern char* AtlStringData(ATL.au* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern ATL.aq* AtlStringConstruct(ATL.aq* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void AtlStringDestruct(ATL.aq* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void pop_alloc_frame();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CStr* CStrConstruct(CStr* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void push_alloc_frame();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void init_thread_locals();
@@ -294,27 +307,27 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern MXS_dotNet.dotNetObject* DotNetObjectConstruct(MXS_dotNet.dotNetObject* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* _get_key_arg_or_default(Value** p0, int p1, Value* p2, Value* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern RuntimeError* RuntimeErrorConstruct(RuntimeError* p0, sbyte* p1, Value* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* InternName(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void error_message_box(MAXScriptException* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void show_source_pos();
@@ -331,29 +344,42 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern MXS_dotNet.DotNetObjectWrapper* GetControlWrapper(MXS_dotNet.dotNetControl* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern StructMethod* StructMethodConstruct(StructMethod* p0, Struct* p1, Value* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern TypeError* TypeErrorConstruct(TypeError* p0, sbyte* p1, Value* p2, ValueMetaClass* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern ArgCountError* ArgCountErrorConstruct(ArgCountError* p0, sbyte* p1, int p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern HICON__* LoadCursorW(HINSTANCE__* p0, char* p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern void AddEventHandler(MXS_dotNet.dotNetBase* p0, Value* p1, Value* p2);
+    /// <summary>
+    /// Keeps the script handler p2 for the event named p1 with the wrapper of the class or object p0.
+    /// </summary>
+    public static unsafe void AddEventHandler(MXS_dotNet.dotNetBase* p0, Value* p1, Value* p2)
+    {
+        MXS_dotNet.DotNetObjectWrapper* wrapper = *(MXS_dotNet.DotNetObjectWrapper**)((long)p0 + 16);
+        MXS_dotNet.event_delegate_pair pair = new MXS_dotNet.event_delegate_pair((string)bbf(p1, typeof(string)), p2);
+        if (*(int*)wrapper == 1)
+        {
+            DotNetClassManagedStoreEventDelegatePair((MXS_dotNet.DotNetClassManaged*)wrapper, pair);
+        }
+        else
+        {
+            DotNetObjectManagedStoreEventDelegatePair((MXS_dotNet.DotNetObjectManaged*)wrapper, pair);
+        }
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -367,12 +393,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void RemoveAllEventHandlers(MXS_dotNet.dotNetBase* p0, Value* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern IColorManager* GetColorManager();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern PluginMethod* PluginMethodConstruct(PluginMethod* p0, MSPlugin* p1, Value* p2);
@@ -381,27 +407,27 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern sbyte* GetString(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern ushort RegisterClassW(tagWNDCLASSW* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int AfxUnlockTempMaps(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern AFX_MAINTAIN_STATE2* MaintainStateConstruct(AFX_MAINTAIN_STATE2* p0, AFX_MODULE_STATE* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int AfxDeactivateActCtx(uint p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AfxLockTempMaps();
@@ -410,168 +436,168 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern AFX_MODULE_STATE* AfxGetStaticModuleState();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* FloatValue(float p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* DoubleValue(double p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* IntegerValue(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* Integer64Value(long p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* IntegerPtrValue(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]
     public static unsafe extern char AtlStringCharAt(ATL.au* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int AtlStringLength(ATL.au* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern ATL.aq* AtlStringConstruct(ATL.aq* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern ATL.aq* AtlStringConstruct(ATL.aq* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern String* MxsStringConstruct(String* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CStr* CStrConstruct(CStr* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern WStr* WStrConstruct(WStr* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void WStrDestruct(WStr* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern char* WStrData(WStr* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Array* ArrayConstruct(Array* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* ArrayAppend(Array* p0, Value* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int max_name_match(sbyte* p0, sbyte* p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CWnd* CWndConstruct(CWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CWnd* CWndFromHandle(HWND__* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int CWndCreateControl(CWnd* p0, CControlCreationInfo* p1, uint p2, tagPOINT* p3, tagSIZE* p4, CWnd* p5, uint p6);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int CWndDestroyWindow(CWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void CWndMoveWindow(CWnd* p0, int p1, int p2, int p3, int p4, int p5);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void CWndGetClientRect(CWnd* p0, tagRECT* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void CWndSetFocus(CWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void CWndDestruct(CWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void DisableAccelerators();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int GetWindowRect(HWND__* p0, tagRECT* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern HWND__* GetParent(HWND__* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CControlCreationInfo* ControlCreationInfoConstruct(CControlCreationInfo* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void MFCM80EnsureManagedInitialization();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int EnableWindow(HWND__* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern char* AfxRegisterWndClass(uint p0, HICON__* p1, HBRUSH__* p2, HICON__* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int CopyRect(tagRECT* p0, tagRECT* p1);
@@ -584,60 +610,62 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void DotNetControlClassDestruct(MXS_dotNet.dotNetControlClass* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int GetWindowLongW(HWND__* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int SetWindowLongW(HWND__* p0, int p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int DefWindowProcW(HWND__* p0, uint p1, uint p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern Value* RolloutControlGetProperty(RolloutControl* p0, Value* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void AfxEnableControlContainer(COccManager* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern CWinApp* CWinAppConstruct(CWinApp* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int CWinAppInitInstance(CWinApp* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void CWinAppDestruct(CWinApp* p0);
 
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int InternalDllMain(HINSTANCE__* p0, uint p1, void* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int AfxIsModuleDll();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern HINSTANCE__* AfxGetInstanceHandleHelper();
 
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int RawDllMain(HINSTANCE__* p0, uint p1, void* p2);
@@ -646,7 +674,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void* _getFiberPtrId();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
@@ -655,62 +683,27 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowModuleLoadException(string p0, System.Exception p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowModuleLoadException(string p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AbortModuleLoad();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowNestedModuleLoadException(System.Exception p0, System.Exception p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void RegisterModuleUninitializer(System.EventHandler p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void _cexit();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern void* _encode_pointer(void* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern void* _decode_pointer(void* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern void* _encoded_null();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
@@ -1361,7 +1354,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsInitialization()
     {
-        return (bee() && !awb) || (bef() && !awd && __native_startup_state == __enative_startup_state.__uninitialized);
+        return (IsProcessStartup() && !ProcessStarted) || (IsDomainStartup() && !DomainStarted && __native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     /// <summary>
@@ -1385,22 +1378,22 @@ internal partial class Module1
 
     internal static void ResetInitializedVtables()
     {
-        initializedVtables = b.Progress.State.Idle;
+        initializedVtables = b.Progress.State.Uninitialized;
     }
 
     internal static void ResetInitializedNative()
     {
-        initializedNative = b.Progress.State.Idle;
+        initializedNative = b.Progress.State.Uninitialized;
     }
 
     internal static void ResetInitializedPerProcess()
     {
-        initializedPerProcess = b.Progress.State.Idle;
+        initializedPerProcess = b.Progress.State.Uninitialized;
     }
 
     internal static void ResetInitializedPerAppDomain()
     {
-        initializedPerAppDomain = b.Progress.State.Idle;
+        initializedPerAppDomain = b.Progress.State.Uninitialized;
     }
 
     /// <summary>
@@ -1409,8 +1402,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* e)
     {
-        GCHandleAssign((eq*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        beh();
+        GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomain();
     }
 
     /// <summary>
@@ -1420,7 +1413,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void InitializeUninitializer(b.LanguageSupport* e)
     {
-        GCHandleAssign((eq*)e, "The C++ module failed to load during registration for the unload events.\n");
+        GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(DomainUnload);
     }
 
@@ -1430,21 +1423,21 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs the process-level exit callbacks and clears the state flags. _cexit runs only when awh
+    /// Runs the process-level exit callbacks and clears the state flags. _cexit runs only when NativeStarted
     /// is set. The native startup state is then put back to uninitialized, so a later load can
     /// start it again. Always returns 0 and ignores cookie.
     /// </summary>
     internal static unsafe int UninitializeDefaultDomain(void* cookie)
     {
         _exit_callback();
-        awb = false;
-        if (awh)
+        ProcessStarted = false;
+        if (NativeStarted)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            awh = false;
+            NativeStarted = false;
         }
-        awd = false;
+        DomainStarted = false;
         return 0;
     }
 
@@ -1463,11 +1456,11 @@ internal partial class Module1
         {
             // The counter is tested before the exit callbacks run, so the decision about the last
             // domain is fixed even if the callbacks throw.
-            bool flag = Interlocked.Decrement(ref awe) == 0;
+            bool flag = Interlocked.Decrement(ref ModuleReferences) == 0;
             _app_exit_callback();
             if (flag)
             {
-                bey();
+                CleanupNative();
             }
         }
     }
@@ -1482,11 +1475,11 @@ internal partial class Module1
     {
         try
         {
-            bool num = Interlocked.Decrement(ref awe) == 0;
+            bool num = Interlocked.Decrement(ref ModuleReferences) == 0;
             UninitializeAppDomain();
             if (num)
             {
-                bey();
+                CleanupNative();
             }
         }
         catch (Exception body)
@@ -1508,14 +1501,14 @@ internal partial class Module1
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            GCHandleAssign((eq*)e, "The C++ module failed to load.\n");
+            GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
             }
             finally
             {
-                Interlocked.Increment(ref awe);
+                Interlocked.Increment(ref ModuleReferences);
                 flag = true;
             }
             bev(e);
@@ -1530,19 +1523,19 @@ internal partial class Module1
             }
             // Rethrows as a module load exception carrying the last stage message stored in the
             // handle.
-            ThrowModuleLoadException(GCHandleGetString((eq*)e), ex);
+            ThrowModuleLoadException(GCHandleGetString((NativeHandleSlot*)e), ex);
         }
     }
 
     internal static unsafe b.LanguageSupport* LanguageSupportConstruct(b.LanguageSupport* e)
     {
-        GCHandleConstruct((eq*)e);
+        GCHandleConstruct((NativeHandleSlot*)e);
         return e;
     }
 
     internal static unsafe void LanguageSupportDestruct(b.LanguageSupport* e)
     {
-        GCHandleDestruct((eq*)e);
+        GCHandleDestruct((NativeHandleSlot*)e);
     }
 
     /// <summary>
@@ -1550,7 +1543,7 @@ internal partial class Module1
     /// is stored as a 32-bit int, and GCHandleDestruct must free it.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe eq* GCHandleConstruct(eq* e)
+    internal static unsafe NativeHandleSlot* GCHandleConstruct(NativeHandleSlot* e)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)e = (int)intPtr;
@@ -1558,7 +1551,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GCHandleDestruct(eq* e)
+    internal static unsafe void GCHandleDestruct(NativeHandleSlot* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -1571,7 +1564,7 @@ internal partial class Module1
     /// GCHandleConstruct.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe eq* GCHandleAssign(eq* e, string t)
+    internal static unsafe NativeHandleSlot* GCHandleAssign(NativeHandleSlot* e, string t)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -1582,7 +1575,7 @@ internal partial class Module1
     /// <summary>
     /// The cast throws if the target was set to something other than a string.
     /// </summary>
-    internal static unsafe string GCHandleGetString(eq* e)
+    internal static unsafe string GCHandleGetString(NativeHandleSlot* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         return (string)((GCHandle)intPtr).Target;
@@ -1621,9 +1614,9 @@ internal partial class Module1
         if (EnsureInitialized() == b)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            awo = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
-            awp = awo;
-            awn = 32u;
+            ExitListBegin = (void**)_encode_pointer(intPtr.ToPointer());
+            ExitListEnd = ExitListBegin;
+            ExitListSize = 32u;
             result = 1;
         }
         return result;
@@ -1640,7 +1633,7 @@ internal partial class Module1
         if (EnsureInitialized() == b)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (void**)_encode_pointer(intPtr.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }
@@ -1680,5 +1673,336 @@ internal partial class Module1
         RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
         IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe PostDllMain* postDllMain;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe CSkeletonMFCApp* theApp;
+
+    /// <summary>
+    /// Module start: the host's first call into the module runs the language support's start-up.
+    /// </summary>
+    static unsafe Module1()
+    {
+        b.LanguageSupport languageSupport;
+        LanguageSupportConstruct(&languageSupport);
+        try
+        {
+            Initialize(&languageSupport);
+        }
+        finally
+        {
+            LanguageSupportDestruct(&languageSupport);
+        }
+    }
+
+    internal static unsafe partial int ExitNative(void* cookie)
+    {
+        return UninitializeDefaultDomain(cookie);
+    }
+
+    /// <summary>
+    /// The module's start-up steps in order; each progress field tells how far its step got, so a
+    /// failure leaves the stage it stopped at.
+    /// </summary>
+    internal static unsafe void bev(b.LanguageSupport* e)
+    {
+        isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
+        GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during vtable initialization.\n");
+        initializedVtables = b.Progress.State.Started;
+        initializedVtables = b.Progress.State.Completed;
+        if (NeedsInitialization())
+        {
+            InitializeDefaultAppDomain(e);
+        }
+        GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during native initialization.\n");
+        initializedNative = b.Progress.State.Started;
+        // Native start-up is not safe while the loader holds its lock (DllMain attach or detach).
+        if (!IsNativeLoadSafe())
+        {
+            throw new InvalidOperationException("The module was loaded while the loader lock was held.");
+        }
+        _initatexit_m();
+        InitializeRawDllMain();
+        postDllMain = PostDllMainConstruct((PostDllMain*)@new((uint)sizeof(PostDllMain)));
+        initializedNative = b.Progress.State.Completed;
+        GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during process initialization.\n");
+        initializedPerProcess = b.Progress.State.Started;
+        theApp = (CSkeletonMFCApp*)CWinAppConstruct((CWinApp*)@new((uint)sizeof(CSkeletonMFCApp)), null);
+        SkeletonAppInitInstance(theApp);
+        _atexit_m(&UninitializeNativeObjects);
+        initializedPerProcess = b.Progress.State.Completed;
+        GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during appdomain initialization.\n");
+        initializedPerAppDomain = b.Progress.State.Started;
+        _initatexit_app_domain();
+        RegisterPerAppDomainCleanup();
+        _AfxInitManaged();
+        initializedPerAppDomain = b.Progress.State.Completed;
+        InitializeUninitializer(e);
+        initialized = 1;
+    }
+
+    /// <summary>
+    /// Undoes the native objects of the per-process step, last made first.
+    /// </summary>
+    internal static unsafe void UninitializeNativeObjects()
+    {
+        SkeletonAppExitInstance(theApp);
+        SkeletonAppDestruct(theApp);
+        delete(theApp);
+        theApp = null;
+        PostDllMainDestruct(postDllMain);
+        delete(postDllMain);
+        postDllMain = null;
+    }
+
+    /// <summary>
+    /// True when this domain's lock object exists.
+    /// </summary>
+    internal static unsafe bool bfj()
+    {
+        fixed (b.eu* handle = &currentDomainHandle)
+        {
+            return GetHandleValue(handle) != null;
+        }
+    }
+
+    /// <summary>
+    /// Creates this domain's lock object.
+    /// </summary>
+    internal static unsafe void bfi()
+    {
+        fixed (b.eu* handle = &currentDomainHandle)
+        {
+            *(int*)handle = (int)(IntPtr)GCHandle.Alloc(new object());
+        }
+    }
+
+    /// <summary>
+    /// The per-domain clean-up: frees the lock object, so a later start creates it anew.
+    /// </summary>
+    internal static unsafe void bfl()
+    {
+        fixed (b.eu* handle = &currentDomainHandle)
+        {
+            if (*(int*)handle != 0)
+            {
+                GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Free();
+                *(int*)handle = 0;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The plug-in's main entry: the registries of wrapped classes and objects, and the forms
+    /// assemblies that control type names resolve in.
+    /// </summary>
+    internal static void LibInit()
+    {
+        DotNetClassManagedInit();
+        DotNetObjectManagedInit();
+        LoadFormsAssemblies();
+    }
+
+    internal static void LibShutdown()
+    {
+        MXS_dotNet.DotNetClassManaged.delegate_proxy_type.shutdown();
+        MXS_dotNet.DotNetObjectManaged.delegate_proxy_type.shutdown();
+    }
+
+    /// <summary>
+    /// A script value of a wrapped class (kind 16) or object (kind 17): the kind at offset 8 and
+    /// the native wrapper at offset 16.
+    /// </summary>
+    internal static unsafe Value* NewDotNetValue(int kind, MXS_dotNet.DotNetObjectWrapper* wrapper)
+    {
+        Value* value = (Value*)@new((uint)sizeof(Value));
+        *(long*)value = 0L;
+        *(int*)((long)value + 8) = kind;
+        *(MXS_dotNet.DotNetObjectWrapper**)((long)value + 16) = wrapper;
+        return value;
+    }
+
+    /// <summary>
+    /// The event handlers kept by the proxy of a class (kind 1) or object wrapper.
+    /// </summary>
+    internal static unsafe System.Collections.Generic.List<MXS_dotNet.event_delegate_pair> EventDelegatePairs(MXS_dotNet.DotNetObjectWrapper* wrapper)
+    {
+        if (*(int*)wrapper == 1)
+        {
+            return GetDotNetClassProxy((msclr.delegate_map.@internal.ce*)((long)wrapper + 4), (MXS_dotNet.DotNetClassManaged*)wrapper).m_EventDelegatePairs;
+        }
+        return GetDotNetObjectProxy((msclr.delegate_map.@internal.cf*)((long)wrapper + 4), (MXS_dotNet.DotNetObjectManaged*)wrapper).m_EventDelegatePairs;
+    }
+
+    /// <summary>
+    /// Destructor of a class wrapper: its type leaves the registry and the proxy slot is freed.
+    /// </summary>
+    internal static unsafe void awz(MXS_dotNet.DotNetClassManaged* e)
+    {
+        MXS_dotNet.DotNetClassManaged.delegate_proxy_type.s_containers?.Remove(DotNetClassManagedGetType(e));
+        FreeDotNetClassHandle((cj*)((long)e + 8));
+    }
+
+    internal static unsafe void axx(msclr.delegate_map.@internal.cg* e)
+    {
+        FreeDotNetMethodHandle((cl*)((long)e + 4));
+    }
+
+    /// <summary>
+    /// Destructor of a script value holder: its proxy learns that the holder is gone, then the proxy
+    /// slot is freed.
+    /// </summary>
+    internal static unsafe void ayl(msclr.delegate_map.@internal.ch* e)
+    {
+        GetDotNetMXSValueProxy(e, (MXS_dotNet.DotNetMXSValue*)e).m_p_native_target = null;
+        FreeDotNetMXSValueHandle((cm*)((long)e + 4));
+    }
+
+    /// <summary>
+    /// Destructor of an object wrapper: its object leaves the registry and the proxy slot is freed.
+    /// </summary>
+    internal static unsafe void ayv(MXS_dotNet.DotNetObjectManaged* e)
+    {
+        MXS_dotNet.DotNetObjectManaged.delegate_proxy_type.s_containers?.Remove(DotNetObjectManagedGetObject(e));
+        FreeDotNetObjectHandle((ck*)((long)e + 8));
+    }
+
+    internal static unsafe Value* azm(Type type)
+    {
+        return GetMxsContainerForType(type);
+    }
+
+    /// <summary>
+    /// The type of a name such as "System.Windows.Forms.Button", looked up in the loaded assemblies
+    /// whatever its case; null when no assembly has it.
+    /// </summary>
+    internal static unsafe Type bbh(sbyte* pTypeString)
+    {
+        string name = new string(pTypeString);
+        Type type = Type.GetType(name, false, true);
+        foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+        {
+            if ((object)type != null)
+            {
+                break;
+            }
+            type = assembly.GetType(name, false, true);
+        }
+        return type;
+    }
+
+    /// <summary>
+    /// ORs the values of enum arguments of one enum type into a wrapped value of that type. No
+    /// argument, or an argument that is no enum, throws.
+    /// </summary>
+    internal static unsafe Value* bbm(Value** arg_list, int count)
+    {
+        if (count < 1)
+        {
+            throw new TargetParameterCountException("dotNet.combineEnums wanted at least 1 argument, got 0");
+        }
+        Type type = null;
+        long bits = 0L;
+        for (int i = 0; i < count; i++)
+        {
+            Enum value = bbf(arg_list[i], typeof(object)) as Enum;
+            if (value == null)
+            {
+                throw new ArgumentException("dotNet.combineEnums: argument " + (i + 1) + " is no enum value");
+            }
+            type = value.GetType();
+            bits |= Convert.ToInt64(value);
+        }
+        return GetMxsContainerForObject(Enum.ToObject(type, bits));
+    }
+
+    /// <summary>
+    /// The value of a script value as the parameter type wants it: integers (kind 1, 2), floats
+    /// (3), doubles (4), strings and names (5, 6), wrapped classes (16) and objects (17); the kind
+    /// sits at offset 8 and the content at offset 16.
+    /// </summary>
+    internal static unsafe object bbf(Value* value, Type type)
+    {
+        long content = (long)value + 16;
+        object result;
+        switch (*(int*)((long)value + 8))
+        {
+            case 1:
+                result = *(int*)content;
+                break;
+            case 2:
+                result = *(long*)content;
+                break;
+            case 3:
+                result = *(float*)content;
+                break;
+            case 4:
+                result = *(double*)content;
+                break;
+            case 5:
+            case 6:
+                result = new string(*(sbyte**)content);
+                break;
+            case 16:
+                result = DotNetClassManagedGetType(*(MXS_dotNet.DotNetClassManaged**)content);
+                break;
+            case 17:
+                result = DotNetObjectManagedGetObject(*(MXS_dotNet.DotNetObjectManaged**)content);
+                break;
+            default:
+                result = null;
+                break;
+        }
+        if (result == null || type.IsInstanceOfType(result))
+        {
+            return result;
+        }
+        return type.IsEnum ? Enum.ToObject(type, result) : Convert.ChangeType(result, type);
+    }
+
+    /// <summary>
+    /// Creates the host window as a child of hParent around the control, and keeps the control's
+    /// script value at offset 88.
+    /// </summary>
+    internal static unsafe bool bck(MXS_dotNet.CDotNetHostWnd* e, HWND__* hParent, int id, int x, int y, int w, int h, System.Windows.Forms.Control control)
+    {
+        long info = (long)ControlCreationInfoConstruct((CControlCreationInfo*)@new((uint)sizeof(CControlCreationInfo)));
+        *(int*)(info + 4) = (int)(IntPtr)GCHandle.Alloc(control);
+        tagPOINT point;
+        *(int*)&point = x;
+        *(int*)((long)&point + 4) = y;
+        tagSIZE size;
+        *(int*)&size = w;
+        *(int*)((long)&size + 4) = h;
+        // WS_CHILD | WS_VISIBLE
+        int created = CWndCreateControl((CWnd*)e, (CControlCreationInfo*)info, 0x50000000u, &point, &size, CWndFromHandle(hParent), (uint)id);
+        ControlCreationInfoExReleaseHandle((Microsoft.VisualC.MFC.CControlCreationInfoEx*)info);
+        delete((void*)info);
+        if (created != 0)
+        {
+            *(Value**)((long)e + 88) = GetMxsContainerForObject(control);
+        }
+        return created != 0;
+    }
+
+    internal static unsafe Point2* caj(Point2* e, Point2* other)
+    {
+        *e = *other;
+        return e;
+    }
+
+    internal static unsafe Point3* cal(Point3* e, Point3* other)
+    {
+        *e = *other;
+        return e;
+    }
+
+    internal static unsafe Quat* cam(Quat* e, Quat* other)
+    {
+        *e = *other;
+        return e;
     }
 }

@@ -12,7 +12,6 @@ using WPFCustomControls;
 using QATServices;
 using System.Windows.Input;
 using System.Windows.Media;
-using MaxSDK.AssetManagement;
 using MaxSDK.Util;
 using AssemblyLoader;
 using System.IO;
@@ -48,10 +47,10 @@ internal partial class Module1
     internal static ulong __exit_list_size_app_domain;
 
     [FixedAddressValueType]
-    internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+    internal unsafe static void** __onexitbegin_app_domain;
 
     [FixedAddressValueType]
-    internal unsafe static delegate*<void>* __onexitend_app_domain;
+    internal unsafe static void** __onexitend_app_domain;
 
     [FixedAddressValueType]
     internal static int LockDepth;
@@ -173,7 +172,7 @@ internal partial class Module1
         // builder's own handle. Both handles then point at the same object.
         MaxApp.ApplicationRecentDocumentList* recentDocumentList = list;
         MaxApp.RecentDocumentList recentDocumentList2 = GetRecentDocumentList(recentDocumentList);
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = recentDocumentList2;
     }
@@ -181,7 +180,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static RecentDocumentListRoot* AssignRecentDocumentList(RecentDocumentListRoot* d, MaxApp.RecentDocumentList t)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = t;
         return d;
@@ -189,28 +188,28 @@ internal partial class Module1
 
     internal unsafe static ImageSource GetImageSource(ImageSourceRoot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (ImageSource)gCHandle.Target;
     }
 
     internal unsafe static int GetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount;
     }
 
     internal unsafe static void SetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d, int count)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount = count;
     }
 
     internal unsafe static int GetRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return ((MaxApp.RecentDocumentList)gCHandle.Target).Count;
     }
@@ -222,14 +221,14 @@ internal partial class Module1
 
     internal unsafe static MaxApp.RecentDocumentList GetRecentDocumentList(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (MaxApp.RecentDocumentList)gCHandle.Target;
     }
 
     internal unsafe static MaxApp.RecentDocumentList GetRootRecentDocumentList(RecentDocumentListRoot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (MaxApp.RecentDocumentList)gCHandle.Target;
     }
@@ -276,7 +275,7 @@ internal partial class Module1
 
     internal unsafe static void SetApplicationWindow(HostApplicationServicesImp* d, HWND__* hWnd)
     {
-        nint applicationWindow = new nint(hWnd);
+        nint applicationWindow = new IntPtr(hWnd);
         Autodesk.Windows.ComponentManager.ApplicationWindow = applicationWindow;
     }
 
@@ -318,7 +317,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeManagedCallbackRoot(ManagedCallbackRoot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -327,7 +326,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static RibbonItemRoot* SetRibbonItem(RibbonItemRoot* d, RibbonItem t)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = t;
         return d;
@@ -346,7 +345,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeRibbonItemRoot(RibbonItemRoot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -358,7 +357,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static RibbonItemRoot* InitRibbonItemRoot(RibbonItemRoot* d, RibbonItemRoot* r)
     {
-        nint intPtr = new nint(*(long*)r);
+        nint intPtr = new IntPtr(*(long*)r);
         GCHandle gCHandle = (GCHandle)intPtr;
         IntPtr intPtr3 = (IntPtr)GCHandle.Alloc(gCHandle.Target);
         *(long*)d = (long)intPtr3;
@@ -408,23 +407,23 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ShutDownAssemblyLoader(MaxApp.ManagedAssemblyLoader* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         ((Loader)gCHandle.Target).ShutDownAssemblies();
-        intPtr = new nint(*(long*)d);
+        intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle2 = (GCHandle)intPtr;
         gCHandle2.Target = null;
     }
 
     internal unsafe static void SetShowMessageOnError(MaxApp.ManagedAssemblyLoader* d, bool value)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         // The target is null after ShutDownAssemblyLoader, so the setting is skipped once the
         // loader has been shut down.
         if (null != gCHandle.Target)
         {
-            intPtr = new nint(*(long*)d);
+            intPtr = new IntPtr(*(long*)d);
             GCHandle gCHandle2 = (GCHandle)intPtr;
             ((Loader)gCHandle2.Target).ShowMessageOnError = value;
         }
@@ -547,7 +546,7 @@ internal partial class Module1
 
     internal unsafe static void FreeRecentDocumentList(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -564,7 +563,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeManagedValueRoot(ManagedValueRoot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -690,7 +689,7 @@ internal partial class Module1
     internal unsafe static void RegisterUnloadEvents(b.LanguageSupport* d)
     {
         SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during registration for the unload events.\n");
-        RegisterUnloadHandler((EventHandler)OnDomainUnload);
+        RegisterModuleUninitializer((EventHandler)OnDomainUnload);
     }
 
     internal static void RunAppExitCallbacks()
@@ -702,7 +701,7 @@ internal partial class Module1
     /// The exit callbacks run before the C runtime is torn down. The native state is reset only
     /// when native startup actually happened, so a later initialization can run again.
     /// </summary>
-    internal unsafe static int ExitNative(void* cookie)
+    internal unsafe static partial int ExitNative(void* cookie)
     {
         _exit_callback();
         ProcessStarted = false;
@@ -752,11 +751,11 @@ internal partial class Module1
         }
         catch (Exception e)
         {
-            ThrowNestedLoadException(innerException, e);
+            ThrowNestedModuleLoadException(innerException, e);
         }
         catch            
 {
-            ThrowNestedLoadException(innerException, null);
+            ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
@@ -794,7 +793,7 @@ internal partial class Module1
                 CleanupAfterFailure(d, ex);
             }
 
-            ThrowLoadException(GetHandleSlot((NativeHandleSlot*)d), ex);
+            ThrowModuleLoadException(GetHandleSlot((NativeHandleSlot*)d), ex);
         }
         catch            
 {
@@ -803,7 +802,7 @@ internal partial class Module1
                 CleanupAfterFailure(d, null);
             }
 
-            ThrowLoadException(GetHandleSlot((NativeHandleSlot*)d), null);
+            ThrowModuleLoadException(GetHandleSlot((NativeHandleSlot*)d), null);
         }
     }
 
@@ -831,7 +830,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeHandleSlot(NativeHandleSlot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -840,7 +839,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static NativeHandleSlot* SetHandleSlot(NativeHandleSlot* d, string t)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = t;
         return d;
@@ -848,7 +847,7 @@ internal partial class Module1
 
     internal unsafe static string GetHandleSlot(NativeHandleSlot* d)
     {
-        nint intPtr = new nint(*(long*)d);
+        nint intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (string)gCHandle.Target;
     }
@@ -954,7 +953,7 @@ internal partial class Module1
             // 256 bytes hold 32 eight-byte function pointers, which matches the recorded size of
             // 32. Begin equals end, which marks the list as empty. The pointer is stored encoded.
             IntPtr intPtr = Marshal.AllocHGlobal(256);
-            ExitListBegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            ExitListBegin = (void**)_encode_pointer(intPtr.ToPointer());
             ExitListEnd = ExitListBegin;
             ExitListSize = 32uL;
             result = 1;
@@ -970,7 +969,7 @@ internal partial class Module1
         if (EnsureLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (void**)_encode_pointer(intPtr.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
@@ -995,5 +994,342 @@ internal partial class Module1
         RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)(nint)methodToken);
         IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    /// <summary>
+    /// The host application, set by the host once its main frame exists; null until then.
+    /// </summary>
+    internal unsafe static MaxApp.Application* pApp;
+
+    internal unsafe static HostApplicationServicesImp* HostServices;
+
+    /// <summary>
+    /// Kept alive here while the host holds its function pointer.
+    /// </summary>
+    internal static ColorThemeChangedCallback ColorThemeChanged;
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal delegate void ColorThemeChangedCallback(int theme);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern ResourceManager* getResMgr();
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern HINSTANCE__* GetResourceInstance(ResourceManager* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern char* ResourceLoadString(ResourceManager* p0, int p1, HINSTANCE__* p2);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern UndoManager* getUndoMgr();
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern char* GetUndoDescription(UndoManager* p0, int p1);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern char* GetRedoDescription(UndoManager* p0, int p1);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern char* FormatUndoDescription(UndoManager* p0, char* p1, int p2);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void UndoSteps(UndoManager* p0, int p1);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void RedoSteps(UndoManager* p0, int p1);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern IColorManager* GetColorTheme();
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void SetDarkTheme(IColorManager* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void SetLightTheme(IColorManager* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void RegisterColorThemeCallback(IColorManager* p0, IntPtr p1);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void RefreshAppFrame(MaxApp.Application* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void MaximizeMainWindow();
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern HWND__* GetFocus();
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void DestroyString(CStr* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void DestroyHashTable(stdext.ActionItemHashTable* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern ActionItem* FindActionItem(int p0, int p1);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern int IsActionItemEnabled(ActionItem* p0);
+
+    [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static unsafe extern int ExecuteActionItem(ActionItem* p0);
+
+    /// <summary>
+    /// The module constructor: language support start-up runs the module's start steps once.
+    /// </summary>
+    unsafe static Module1()
+    {
+        b.LanguageSupport languageSupport;
+        CreateLanguageSupport(&languageSupport);
+        try
+        {
+            Initialize(&languageSupport);
+        }
+        finally
+        {
+            DestroyLanguageSupport(&languageSupport);
+        }
+    }
+
+    /// <summary>
+    /// Runs the start steps in order; each records its progress, and the slot names the stage for
+    /// the load exception when a step fails.
+    /// </summary>
+    internal unsafe static void InitializeModule(b.LanguageSupport* d)
+    {
+        if (IsInitializationNeeded())
+        {
+            InitProgress = b.Progress.State.Started;
+            StartDefaultDomainInitialization(d);
+            InitProgress = b.Progress.State.Completed;
+        }
+
+        SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during native initialization.\n");
+        if (!IsSafeToInitialize())
+        {
+            throw new InvalidOperationException("The native code of this module is still in its loader lock.");
+        }
+
+        SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during process initialization.\n");
+        ExitProgress = b.Progress.State.Started;
+        _initatexit_m();
+        ExitProgress = b.Progress.State.Completed;
+        SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during appdomain initialization.\n");
+        RegisterProgress = b.Progress.State.Started;
+        _initatexit_app_domain();
+        RegisterProgress = b.Progress.State.Completed;
+        UnloadProgress = b.Progress.State.Started;
+        RegisterUnloadEvents(d);
+        UnloadRegistrations++;
+        UnloadHooked = true;
+        UnloadProgress = b.Progress.State.Completed;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static object GetLock()
+    {
+        return (LockHandle != null) ? GCHandle.FromIntPtr(new IntPtr(LockHandle)).Target : null;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void SetLock(object value)
+    {
+        if (LockHandle == null)
+        {
+            LockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+        }
+        else
+        {
+            GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(LockHandle));
+            gCHandle.Target = value;
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void DestroyLock()
+    {
+        if (LockHandle != null)
+        {
+            GCHandle.FromIntPtr(new IntPtr(LockHandle)).Free();
+            LockHandle = null;
+        }
+    }
+
+    /// <summary>
+    /// The one host services object of this module, made on first use.
+    /// </summary>
+    internal unsafe static HostApplicationServicesImp* GetHostServices()
+    {
+        if (HostServices == null)
+        {
+            HostServices = (HostApplicationServicesImp*)Marshal.AllocHGlobal(sizeof(HostApplicationServicesImp)).ToPointer();
+            *(long*)HostServices = 0L;
+        }
+
+        return HostServices;
+    }
+
+    /// <summary>
+    /// Makes the toolbar button of a standard command and adds it to the quick access toolbar:
+    /// undo and redo get history buttons, the others run the host's action item with that id.
+    /// </summary>
+    internal unsafe static RibbonItem AddQuickAccessCommand(HostApplicationServicesImp* d, QuickAccessStandardCommands command, int actionId, int tableId)
+    {
+        RibbonButton button;
+        switch (command)
+        {
+            case QuickAccessStandardCommands.UndoButton:
+                ToolBarHistoryButton undoButton = new ToolBarHistoryButton();
+                SetUpUndoButton(undoButton);
+                button = undoButton;
+                break;
+            case QuickAccessStandardCommands.RedoButton:
+                ToolBarHistoryButton redoButton = new ToolBarHistoryButton();
+                SetUpRedoButton(redoButton);
+                button = redoButton;
+                break;
+            default:
+                button = new RibbonButton();
+                button.CommandHandler = CreateActionItemCommand(FindActionItem(tableId, actionId));
+                break;
+        }
+
+        button.Id = command.ToString();
+        Autodesk.Windows.ComponentManager.QuickAccessToolBar.Items.Add(button);
+        return button;
+    }
+
+    /// <summary>
+    /// A history button taken off the toolbar stops driving the host's history; one put back
+    /// (by the user's customisation) without a handler is set up again.
+    /// </summary>
+    internal static void OnQuickAccessItemsChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+    {
+        if (e.OldItems != null)
+        {
+            foreach (object item in e.OldItems)
+            {
+                ToolBarHistoryButton button = item as ToolBarHistoryButton;
+                if (button != null)
+                {
+                    button.CommandHandler = null;
+                    button.DropDownOpening -= OnUndoDropDownOpening;
+                    button.DropDownClosed -= OnUndoDropDownClosed;
+                    button.DropDownOpening -= OnRedoDropDownOpening;
+                    button.DropDownClosed -= OnRedoDropDownClosed;
+                }
+            }
+        }
+
+        if (e.NewItems != null)
+        {
+            foreach (object item in e.NewItems)
+            {
+                ToolBarHistoryButton button = item as ToolBarHistoryButton;
+                if (button != null && button.CommandHandler == null)
+                {
+                    if (button.Id == nameof(QuickAccessStandardCommands.UndoButton))
+                    {
+                        SetUpUndoButton(button);
+                    }
+                    else if (button.Id == nameof(QuickAccessStandardCommands.RedoButton))
+                    {
+                        SetUpRedoButton(button);
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The steps a history button's command goes: the button itself means one, an item of its
+    /// drop-down means all steps up to and including that one, anything else none.
+    /// </summary>
+    internal static int GetHistoryStepCount(ToolBarHistoryButton button, RibbonItem item)
+    {
+        if (item == button)
+        {
+            return 1;
+        }
+
+        System.Collections.IList items = (button != null) ? button.ItemsSource as System.Collections.IList : null;
+        return (items != null) ? items.IndexOf(item) + 1 : 0;
+    }
+
+    /// <summary>
+    /// Registers with the host's colour manager once, so a theme change in the host reaches
+    /// SetColorTheme.
+    /// </summary>
+    internal unsafe static void SubscribeToColorThemeChanges()
+    {
+        if (ColorThemeChanged == null)
+        {
+            ColorThemeChanged = OnColorThemeChanged;
+            RegisterColorThemeCallback(GetColorTheme(), Marshal.GetFunctionPointerForDelegate(ColorThemeChanged));
+        }
+    }
+
+    internal unsafe static void OnColorThemeChanged(int theme)
+    {
+        SetColorTheme(GetHostServices(), (IColorManager.AppFrameColorTheme)theme);
+    }
+
+    /// <summary>
+    /// Shows the manager's welcome window in front of the owner; the window is made on first use and
+    /// kept in the manager's handle slot.
+    /// </summary>
+    internal unsafe static void ShowWelcomeScreen(MaxApp.WelcomeScreenManager* d, HWND__* owner)
+    {
+        WelcomeScreenWindow window = (*(long*)d != 0L) ? (WelcomeScreenWindow)GCHandle.FromIntPtr(new IntPtr(*(long*)d)).Target : null;
+        if (window == null)
+        {
+            window = new WelcomeScreenWindow();
+            *(long*)d = (long)GCHandle.ToIntPtr(GCHandle.Alloc(window));
+        }
+
+        window.Owner = new IntPtr(owner);
+        window.Show();
     }
 }

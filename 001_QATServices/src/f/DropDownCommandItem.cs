@@ -1,0 +1,15 @@
+using Autodesk.Windows;
+
+namespace f
+{
+    /// <summary>
+    /// One step of the undo or redo history, as an item of the history button's drop-down.
+    /// </summary>
+    class DropDownCommandItem : RibbonItem
+    {
+        public DropDownCommandItem(string text)
+        {
+            Text = text;
+        }
+    }
+}

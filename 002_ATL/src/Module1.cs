@@ -1196,16 +1196,22 @@ internal partial class Module1
     {
         *(int*)((long)e + 176) = keyparm_count;
         *(int*)((long)e + 180) = (int)keyparms;
-        System.Windows.Forms.Control control = CreateControl(pControlTypeString);
         bool result = false;
-        // Returns false without creating a window when the type name cannot be resolved or the
-        // type has no public parameterless constructor.
-        if (control != null)
+        try
         {
-            result = bck((MXS_dotNet.CDotNetHostWnd*)e, hParent, id, x, y, w, h, control);
+            System.Windows.Forms.Control control = CreateControl(pControlTypeString);
+            // Returns false without creating a window when the type name cannot be resolved or the
+            // type has no public parameterless constructor.
+            if (control != null)
+            {
+                result = bck((MXS_dotNet.CDotNetHostWnd*)e, hParent, id, x, y, w, h, control);
+            }
         }
-        *(int*)((long)e + 176) = 0;
-        *(int*)((long)e + 180) = 0;
+        finally
+        {
+            *(int*)((long)e + 176) = 0;
+            *(int*)((long)e + 180) = 0;
+        }
         return result;
     }
 

@@ -23,16 +23,16 @@ using System.Threading;
 internal partial class Module1
 {
     [FixedAddressValueType]
-    internal static b.Progress.State InitProgress;
+    internal static CrtImplementationDetails.Progress.State InitProgress;
 
     [FixedAddressValueType]
     internal static bool UnloadHooked;
 
     [FixedAddressValueType]
-    internal static b.Progress.State ExitProgress;
+    internal static CrtImplementationDetails.Progress.State ExitProgress;
 
     [FixedAddressValueType]
-    internal static b.Progress.State RegisterProgress;
+    internal static CrtImplementationDetails.Progress.State RegisterProgress;
 
     [FixedAddressValueType]
     internal static int ExitSignaled;
@@ -41,7 +41,7 @@ internal partial class Module1
     internal static int UnloadRegistrations;
 
     [FixedAddressValueType]
-    internal static b.Progress.State UnloadProgress;
+    internal static CrtImplementationDetails.Progress.State UnloadProgress;
 
     [FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
@@ -659,25 +659,25 @@ internal partial class Module1
 
     internal static void ResetInitProgress()
     {
-        InitProgress = b.Progress.State.Uninitialized;
+        InitProgress = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetRegisterProgress()
     {
-        RegisterProgress = b.Progress.State.Uninitialized;
+        RegisterProgress = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal unsafe static void ResetUnloadProgress()
     {
-        UnloadProgress = b.Progress.State.Uninitialized;
+        UnloadProgress = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetExitProgress()
     {
-        ExitProgress = b.Progress.State.Uninitialized;
+        ExitProgress = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
-    internal unsafe static void StartDefaultDomainInitialization(b.LanguageSupport* d)
+    internal unsafe static void StartDefaultDomainInitialization(CrtImplementationDetails.LanguageSupport* d)
     {
         // The slot text is set before the step runs, so a failure inside InitializeDefaultDomain
         // reports this specific message.
@@ -686,7 +686,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void RegisterUnloadEvents(b.LanguageSupport* d)
+    internal unsafe static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* d)
     {
         SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer((EventHandler)OnDomainUnload);
@@ -736,7 +736,7 @@ internal partial class Module1
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal unsafe static void CleanupAfterFailure(b.LanguageSupport* d, Exception innerException)
+    internal unsafe static void CleanupAfterFailure(CrtImplementationDetails.LanguageSupport* d, Exception innerException)
     {
         try
         {
@@ -761,7 +761,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void Initialize(b.LanguageSupport* d)
+    internal unsafe static void Initialize(CrtImplementationDetails.LanguageSupport* d)
     {
         bool flag = false;
         RuntimeHelpers.PrepareConstrainedRegions();
@@ -806,7 +806,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static b.LanguageSupport* CreateLanguageSupport(b.LanguageSupport* d)
+    internal unsafe static CrtImplementationDetails.LanguageSupport* CreateLanguageSupport(CrtImplementationDetails.LanguageSupport* d)
     {
         // The slot begins as a handle with a null target. FreeHandleSlot must be called exactly
         // once to release it.
@@ -814,7 +814,7 @@ internal partial class Module1
         return d;
     }
 
-    internal unsafe static void DestroyLanguageSupport(b.LanguageSupport* d)
+    internal unsafe static void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* d)
     {
         FreeHandleSlot((NativeHandleSlot*)d);
     }
@@ -982,7 +982,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]
@@ -1121,7 +1121,7 @@ internal partial class Module1
     /// </summary>
     unsafe static Module1()
     {
-        b.LanguageSupport languageSupport;
+        CrtImplementationDetails.LanguageSupport languageSupport;
         CreateLanguageSupport(&languageSupport);
         try
         {
@@ -1137,13 +1137,13 @@ internal partial class Module1
     /// Runs the start steps in order; each records its progress, and the slot names the stage for
     /// the load exception when a step fails.
     /// </summary>
-    internal unsafe static void InitializeModule(b.LanguageSupport* d)
+    internal unsafe static void InitializeModule(CrtImplementationDetails.LanguageSupport* d)
     {
         if (IsInitializationNeeded())
         {
-            InitProgress = b.Progress.State.Started;
+            InitProgress = CrtImplementationDetails.Progress.State.Started;
             StartDefaultDomainInitialization(d);
-            InitProgress = b.Progress.State.Completed;
+            InitProgress = CrtImplementationDetails.Progress.State.Completed;
         }
 
         SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during native initialization.\n");
@@ -1153,18 +1153,18 @@ internal partial class Module1
         }
 
         SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during process initialization.\n");
-        ExitProgress = b.Progress.State.Started;
+        ExitProgress = CrtImplementationDetails.Progress.State.Started;
         _initatexit_m();
-        ExitProgress = b.Progress.State.Completed;
+        ExitProgress = CrtImplementationDetails.Progress.State.Completed;
         SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during appdomain initialization.\n");
-        RegisterProgress = b.Progress.State.Started;
+        RegisterProgress = CrtImplementationDetails.Progress.State.Started;
         _initatexit_app_domain();
-        RegisterProgress = b.Progress.State.Completed;
-        UnloadProgress = b.Progress.State.Started;
+        RegisterProgress = CrtImplementationDetails.Progress.State.Completed;
+        UnloadProgress = CrtImplementationDetails.Progress.State.Started;
         RegisterUnloadEvents(d);
         UnloadRegistrations++;
         UnloadHooked = true;
-        UnloadProgress = b.Progress.State.Completed;
+        UnloadProgress = CrtImplementationDetails.Progress.State.Completed;
     }
 
     [DebuggerStepThrough]

@@ -34,28 +34,28 @@ internal partial class Module1
     internal static int uninitialized;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedPerAppDomain;
+    internal static CrtImplementationDetails.Progress.State initializedPerAppDomain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool isDefaultDomain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedNative;
+    internal static CrtImplementationDetails.Progress.State initializedNative;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int initialized;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedVtables;
+    internal static CrtImplementationDetails.Progress.State initializedVtables;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedPerProcess;
+    internal static CrtImplementationDetails.Progress.State initializedPerProcess;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.eu currentDomainHandle;
+    internal static CrtImplementationDetails.LockHandleSlot lockHandle;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe void** __onexitbegin_app_domain;
@@ -1384,29 +1384,29 @@ internal partial class Module1
 
     internal static void ResetInitializedVtables()
     {
-        initializedVtables = b.Progress.State.Uninitialized;
+        initializedVtables = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetInitializedNative()
     {
-        initializedNative = b.Progress.State.Uninitialized;
+        initializedNative = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetInitializedPerProcess()
     {
-        initializedPerProcess = b.Progress.State.Uninitialized;
+        initializedPerProcess = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetInitializedPerAppDomain()
     {
-        initializedPerAppDomain = b.Progress.State.Uninitialized;
+        initializedPerAppDomain = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     /// <summary>
     /// Records the stage message before the domain setup step, so a failure there is reported with
     /// this text.
     /// </summary>
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* e)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* e)
     {
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultDomain();
@@ -1417,7 +1417,7 @@ internal partial class Module1
     /// if registration throws.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void InitializeUninitializer(b.LanguageSupport* e)
+    internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* e)
     {
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(DomainUnload);
@@ -1477,7 +1477,7 @@ internal partial class Module1
     /// </summary>
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal static unsafe void Cleanup(b.LanguageSupport* e, Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* e, Exception innerException)
     {
         try
         {
@@ -1501,7 +1501,7 @@ internal partial class Module1
     /// </summary>
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal static unsafe void Initialize(b.LanguageSupport* e)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* e)
     {
         bool flag = false;
         RuntimeHelpers.PrepareConstrainedRegions();
@@ -1533,13 +1533,13 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe b.LanguageSupport* LanguageSupportConstruct(b.LanguageSupport* e)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* e)
     {
         GCHandleConstruct((NativeHandleSlot*)e);
         return e;
     }
 
-    internal static unsafe void LanguageSupportDestruct(b.LanguageSupport* e)
+    internal static unsafe void LanguageSupportDestruct(CrtImplementationDetails.LanguageSupport* e)
     {
         GCHandleDestruct((NativeHandleSlot*)e);
     }
@@ -1615,9 +1615,9 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        bool b = true;
+        bool flag = true;
         int result = 0;
-        if (EnsureInitialized() == b)
+        if (EnsureInitialized() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             ExitListBegin = (void**)_encode_pointer(intPtr.ToPointer());
@@ -1635,8 +1635,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool b = true;
-        if (EnsureInitialized() == b)
+        bool flag = true;
+        if (EnsureInitialized() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (void**)_encode_pointer(intPtr.ToPointer());
@@ -1651,7 +1651,7 @@ internal partial class Module1
     /// GCHandle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe ValueType GetHandleValue(b.eu* e)
+    internal static unsafe ValueType GetHandleValue(CrtImplementationDetails.LockHandleSlot* e)
     {
         uint num = (uint)(*(int*)e);
         if (num != 0)
@@ -1665,7 +1665,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetCurrentModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     /// <summary>
@@ -1692,7 +1692,7 @@ internal partial class Module1
     /// </summary>
     static unsafe Module1()
     {
-        b.LanguageSupport languageSupport;
+        CrtImplementationDetails.LanguageSupport languageSupport;
         LanguageSupportConstruct(&languageSupport);
         try
         {
@@ -1713,18 +1713,18 @@ internal partial class Module1
     /// The module's start-up steps in order; each progress field tells how far its step got, so a
     /// failure leaves the stage it stopped at.
     /// </summary>
-    internal static unsafe void bev(b.LanguageSupport* e)
+    internal static unsafe void bev(CrtImplementationDetails.LanguageSupport* e)
     {
         isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during vtable initialization.\n");
-        initializedVtables = b.Progress.State.Started;
-        initializedVtables = b.Progress.State.Completed;
+        initializedVtables = CrtImplementationDetails.Progress.State.Started;
+        initializedVtables = CrtImplementationDetails.Progress.State.Completed;
         if (NeedsInitialization())
         {
             InitializeDefaultAppDomain(e);
         }
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during native initialization.\n");
-        initializedNative = b.Progress.State.Started;
+        initializedNative = CrtImplementationDetails.Progress.State.Started;
         // Native start-up is not safe while the loader holds its lock (DllMain attach or detach).
         if (!IsNativeLoadSafe())
         {
@@ -1733,19 +1733,19 @@ internal partial class Module1
         _initatexit_m();
         InitializeRawDllMain();
         postDllMain = PostDllMainConstruct((PostDllMain*)@new((uint)sizeof(PostDllMain)));
-        initializedNative = b.Progress.State.Completed;
+        initializedNative = CrtImplementationDetails.Progress.State.Completed;
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during process initialization.\n");
-        initializedPerProcess = b.Progress.State.Started;
+        initializedPerProcess = CrtImplementationDetails.Progress.State.Started;
         theApp = (CSkeletonMFCApp*)CWinAppConstruct((CWinApp*)@new((uint)sizeof(CSkeletonMFCApp)), null);
         SkeletonAppInitInstance(theApp);
         _atexit_m(&UninitializeNativeObjects);
-        initializedPerProcess = b.Progress.State.Completed;
+        initializedPerProcess = CrtImplementationDetails.Progress.State.Completed;
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during appdomain initialization.\n");
-        initializedPerAppDomain = b.Progress.State.Started;
+        initializedPerAppDomain = CrtImplementationDetails.Progress.State.Started;
         _initatexit_app_domain();
         RegisterPerAppDomainCleanup();
         _AfxInitManaged();
-        initializedPerAppDomain = b.Progress.State.Completed;
+        initializedPerAppDomain = CrtImplementationDetails.Progress.State.Completed;
         InitializeUninitializer(e);
         initialized = 1;
     }
@@ -1769,7 +1769,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe bool bfj()
     {
-        fixed (b.eu* handle = &currentDomainHandle)
+        fixed (CrtImplementationDetails.LockHandleSlot* handle = &lockHandle)
         {
             return GetHandleValue(handle) != null;
         }
@@ -1780,7 +1780,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void bfi()
     {
-        fixed (b.eu* handle = &currentDomainHandle)
+        fixed (CrtImplementationDetails.LockHandleSlot* handle = &lockHandle)
         {
             *(int*)handle = (int)(IntPtr)GCHandle.Alloc(new object());
         }
@@ -1791,7 +1791,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void bfl()
     {
-        fixed (b.eu* handle = &currentDomainHandle)
+        fixed (CrtImplementationDetails.LockHandleSlot* handle = &lockHandle)
         {
             if (*(int*)handle != 0)
             {

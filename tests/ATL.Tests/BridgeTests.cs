@@ -47,8 +47,8 @@ public unsafe class BridgeTests
     public void ModuleStartRunsEveryStepAndTheEntryStartsTheRegistries()
     {
         Assert.Equal(1, Module1.initialized);
-        Assert.Equal(b.Progress.State.Completed, Module1.initializedPerProcess);
-        Assert.Equal(b.Progress.State.Completed, Module1.initializedPerAppDomain);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.initializedPerProcess);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.initializedPerAppDomain);
         Assert.True(Module1.ProcessStarted && Module1.NativeStarted);
         Assert.Equal(1, nh_internal_dllmain_attached());
         Assert.Equal(1, nh_raw_dllmain_attached());
@@ -228,7 +228,7 @@ public unsafe class BridgeTests
     [Fact]
     public void FailingStartStepIsReportedWithItsStage()
     {
-        b.LanguageSupport languageSupport;
+        CrtImplementationDetails.LanguageSupport languageSupport;
         Module1.LanguageSupportConstruct(&languageSupport);
         int references = Module1.ModuleReferences;
         Module1.__native_dllmain_reason = 1u;

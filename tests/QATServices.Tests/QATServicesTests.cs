@@ -141,13 +141,13 @@ public unsafe class QATServicesTests
         Module1.ConfigureApplicationMenu(null);
         Assert.False(ComponentManager.ApplicationMenu.RecentDocumentsButton.IsVisible);
         Assert.Equal(DocumentListType.Recent, ComponentManager.ApplicationMenu.DocumentListType);
-        MaxApp.RecentDocumentList list = new MaxApp.RecentDocumentList { "a.doc", "b.doc", "c.doc" };
+        MaxApp.RecentDocumentList list = new MaxApp.RecentDocumentList { "first.doc", "second.doc", "third.doc" };
         MaxApp.ApplicationRecentDocumentList native;
         *(long*)&native = (long)GCHandle.ToIntPtr(GCHandle.Alloc(list));
         Module1.SetMaximumRecentDocumentCount(&native, 2);
         Assert.Equal(2, Module1.GetMaximumRecentDocumentCount(&native));
         Assert.Equal(2, Module1.GetRecentDocumentCount(&native));
-        Assert.Equal("c.doc", list[0]);
+        Assert.Equal("third.doc", list[0]);
         MaxApp.ApplicationMenuBuilder builder;
         *(long*)&builder = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null));
         Module1.SetRecentDocumentList(&builder, &native);
@@ -239,9 +239,9 @@ public unsafe class QATServicesTests
     [Fact] // K8
     public void ModuleLife_StartedOnceAndUnloadsOnce()
     {
-        Assert.Equal(b.Progress.State.Completed, Module1.ExitProgress);
-        Assert.Equal(b.Progress.State.Completed, Module1.RegisterProgress);
-        Assert.Equal(b.Progress.State.Completed, Module1.UnloadProgress);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.ExitProgress);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.RegisterProgress);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.UnloadProgress);
         Assert.True(Module1.UnloadHooked);
         Assert.True(Module1.IsLockCreated());
         Module1._atexit_m_appdomain(&CountExit);
@@ -264,7 +264,7 @@ public unsafe class QATServicesTests
             Assert.False(Safe(0, uint.MaxValue));
             Assert.True(Safe(2, uint.MaxValue));
             Safe(1, uint.MaxValue);
-            b.LanguageSupport support;
+            CrtImplementationDetails.LanguageSupport support;
             Module1.CreateLanguageSupport(&support);
             string message = null;
             try { Module1.Initialize(&support); }

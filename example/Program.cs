@@ -129,7 +129,7 @@ internal static unsafe class Program
 
     static void CombineEnums(string enumTypeName, List<string> members)
     {
-        Type enumType = Bridge.bbh(Ansi(enumTypeName));
+        Type enumType = Bridge.GetTypeFromName(Ansi(enumTypeName));
         var values = new IntPtr[members.Count];
         try
         {

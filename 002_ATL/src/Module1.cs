@@ -165,7 +165,7 @@ internal partial class Module1
     /// </summary>
     public static unsafe Value* GetEventHandlers(MXS_dotNet.dotNetBase* p0, Value* p1)
     {
-        string eventName = (string)bbf(p1, typeof(string));
+        string eventName = (string)ConvertValue(p1, typeof(string));
         Array* array = ArrayConstruct((Array*)@new((uint)sizeof(Array)), 0);
         foreach (MXS_dotNet.event_delegate_pair pair in EventDelegatePairs(*(MXS_dotNet.DotNetObjectWrapper**)((long)p0 + 16)))
         {
@@ -370,7 +370,7 @@ internal partial class Module1
     public static unsafe void AddEventHandler(MXS_dotNet.dotNetBase* p0, Value* p1, Value* p2)
     {
         MXS_dotNet.DotNetObjectWrapper* wrapper = *(MXS_dotNet.DotNetObjectWrapper**)((long)p0 + 16);
-        MXS_dotNet.event_delegate_pair pair = new MXS_dotNet.event_delegate_pair((string)bbf(p1, typeof(string)), p2);
+        MXS_dotNet.event_delegate_pair pair = new MXS_dotNet.event_delegate_pair((string)ConvertValue(p1, typeof(string)), p2);
         if (*(int*)wrapper == 1)
         {
             DotNetClassManagedStoreEventDelegatePair((MXS_dotNet.DotNetClassManaged*)wrapper, pair);
@@ -720,7 +720,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetClassManagedDelete(MXS_dotNet.DotNetClassManaged* e, uint h)
     {
-        awz((MXS_dotNet.DotNetClassManaged*)e);
+        DotNetClassManagedDestruct((MXS_dotNet.DotNetClassManaged*)e);
         if ((h & 1u) != 0u)
         {
             delete((void*)e);
@@ -823,7 +823,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetMethodDelete(MXS_dotNet.DotNetMethod* e, uint h)
     {
-        axx((msclr.delegate_map.@internal.cg*)e);
+        DotNetMethodDestruct((msclr.delegate_map.@internal.cg*)e);
         if ((h & 1u) != 0u)
         {
             delete((void*)e);
@@ -886,7 +886,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetMXSValueDelete(MXS_dotNet.DotNetMXSValue* e, uint h)
     {
-        ayl((msclr.delegate_map.@internal.ch*)e);
+        DotNetMXSValueDestruct((msclr.delegate_map.@internal.ch*)e);
         if ((h & 1u) != 0u)
         {
             delete((void*)e);
@@ -932,7 +932,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetObjectManagedDelete(MXS_dotNet.DotNetObjectManaged* e, uint h)
     {
-        ayv((MXS_dotNet.DotNetObjectManaged*)e);
+        DotNetObjectManagedDestruct((MXS_dotNet.DotNetObjectManaged*)e);
         if ((h & 1u) != 0u)
         {
             delete((void*)e);
@@ -1005,12 +1005,12 @@ internal partial class Module1
 
     internal static unsafe Value* DotNetClassFromTypeName(sbyte* pTypeString)
     {
-        return azm(bbh(pTypeString));
+        return DotNetClassFromType(GetTypeFromName(pTypeString));
     }
 
     internal static unsafe Value* dotNet_combineEnums_cf(Value** arg_list, int count)
     {
-        return bbm(arg_list, count);
+        return CombineEnums(arg_list, count);
     }
 
     /// <summary>
@@ -1095,7 +1095,7 @@ internal partial class Module1
             }
             Type parameterType = parameterInfo.ParameterType;
             Value* value = arg_list[i];
-            argArray[i] = bbf(value, parameterType);
+            argArray[i] = ConvertValue(value, parameterType);
         }
     }
 
@@ -1163,7 +1163,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe System.Windows.Forms.Control CreateControl(sbyte* aControlTypeString)
     {
-        Type type = bbh(aControlTypeString);
+        Type type = GetTypeFromName(aControlTypeString);
         System.Windows.Forms.Control result = null;
         if ((object)type != null)
         {
@@ -1204,7 +1204,7 @@ internal partial class Module1
             // type has no public parameterless constructor.
             if (control != null)
             {
-                result = bck((MXS_dotNet.CDotNetHostWnd*)e, hParent, id, x, y, w, h, control);
+                result = DotNetHostWndCreate((MXS_dotNet.CDotNetHostWnd*)e, hParent, id, x, y, w, h, control);
             }
         }
         finally
@@ -1517,7 +1517,7 @@ internal partial class Module1
                 Interlocked.Increment(ref ModuleReferences);
                 flag = true;
             }
-            bev(e);
+            InitializeModule(e);
         }
         catch (Exception ex)
         {
@@ -1589,35 +1589,35 @@ internal partial class Module1
 
     internal static unsafe void RegisterPerAppDomainCleanup()
     {
-        _atexit_m_appdomain(&bfl);
+        _atexit_m_appdomain(&DestroyLock);
     }
 
     /// <summary>
-    /// Runs the init step only when the check reports not initialized. The check is repeated so the
-    /// result reflects whether the step succeeded.
+    /// Creates the lock only when it does not exist yet. The check is repeated so the result
+    /// reflects whether creating it succeeded.
     /// </summary>
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool EnsureInitialized()
+    internal static bool EnsureLock()
     {
-        if (!bfj())
+        if (!IsLockCreated())
         {
-            bfi();
+            CreateLock();
         }
-        return bfj();
+        return IsLockCreated();
     }
 
     /// <summary>
     /// Allocates 128 bytes, room for 32 four-byte function pointers, as the exit list. Begin and
     /// end start equal, so the list starts empty. The begin pointer is stored encoded and must be
-    /// decoded before use. Returns 0 and allocates nothing when initialization fails.
+    /// decoded before use. Returns 0 and allocates nothing when there is no lock.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
         bool flag = true;
         int result = 0;
-        if (EnsureInitialized() == flag)
+        if (EnsureLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             ExitListBegin = (void**)_encode_pointer(intPtr.ToPointer());
@@ -1630,13 +1630,13 @@ internal partial class Module1
 
     /// <summary>
     /// Same 32-entry setup for the per-domain exit list. Unlike the process version, it returns 1
-    /// even when initialization failed and nothing was allocated.
+    /// even when there is no lock and nothing was allocated.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
         bool flag = true;
-        if (EnsureInitialized() == flag)
+        if (EnsureLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (void**)_encode_pointer(intPtr.ToPointer());
@@ -1713,7 +1713,7 @@ internal partial class Module1
     /// The module's start-up steps in order; each progress field tells how far its step got, so a
     /// failure leaves the stage it stopped at.
     /// </summary>
-    internal static unsafe void bev(CrtImplementationDetails.LanguageSupport* e)
+    internal static unsafe void InitializeModule(CrtImplementationDetails.LanguageSupport* e)
     {
         isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
         GCHandleAssign((NativeHandleSlot*)e, "The C++ module failed to load during vtable initialization.\n");
@@ -1767,7 +1767,7 @@ internal partial class Module1
     /// <summary>
     /// True when this domain's lock object exists.
     /// </summary>
-    internal static unsafe bool bfj()
+    internal static unsafe bool IsLockCreated()
     {
         fixed (CrtImplementationDetails.LockHandleSlot* handle = &lockHandle)
         {
@@ -1778,7 +1778,7 @@ internal partial class Module1
     /// <summary>
     /// Creates this domain's lock object.
     /// </summary>
-    internal static unsafe void bfi()
+    internal static unsafe void CreateLock()
     {
         fixed (CrtImplementationDetails.LockHandleSlot* handle = &lockHandle)
         {
@@ -1789,7 +1789,7 @@ internal partial class Module1
     /// <summary>
     /// The per-domain clean-up: frees the lock object, so a later start creates it anew.
     /// </summary>
-    internal static unsafe void bfl()
+    internal static unsafe void DestroyLock()
     {
         fixed (CrtImplementationDetails.LockHandleSlot* handle = &lockHandle)
         {
@@ -1846,13 +1846,13 @@ internal partial class Module1
     /// <summary>
     /// Destructor of a class wrapper: its type leaves the registry and the proxy slot is freed.
     /// </summary>
-    internal static unsafe void awz(MXS_dotNet.DotNetClassManaged* e)
+    internal static unsafe void DotNetClassManagedDestruct(MXS_dotNet.DotNetClassManaged* e)
     {
         MXS_dotNet.DotNetClassManaged.delegate_proxy_type.s_containers?.Remove(DotNetClassManagedGetType(e));
         FreeDotNetClassHandle((cj*)((long)e + 8));
     }
 
-    internal static unsafe void axx(msclr.delegate_map.@internal.cg* e)
+    internal static unsafe void DotNetMethodDestruct(msclr.delegate_map.@internal.cg* e)
     {
         FreeDotNetMethodHandle((cl*)((long)e + 4));
     }
@@ -1861,7 +1861,7 @@ internal partial class Module1
     /// Destructor of a script value holder: its proxy learns that the holder is gone, then the proxy
     /// slot is freed.
     /// </summary>
-    internal static unsafe void ayl(msclr.delegate_map.@internal.ch* e)
+    internal static unsafe void DotNetMXSValueDestruct(msclr.delegate_map.@internal.ch* e)
     {
         GetDotNetMXSValueProxy(e, (MXS_dotNet.DotNetMXSValue*)e).m_p_native_target = null;
         FreeDotNetMXSValueHandle((cm*)((long)e + 4));
@@ -1870,13 +1870,13 @@ internal partial class Module1
     /// <summary>
     /// Destructor of an object wrapper: its object leaves the registry and the proxy slot is freed.
     /// </summary>
-    internal static unsafe void ayv(MXS_dotNet.DotNetObjectManaged* e)
+    internal static unsafe void DotNetObjectManagedDestruct(MXS_dotNet.DotNetObjectManaged* e)
     {
         MXS_dotNet.DotNetObjectManaged.delegate_proxy_type.s_containers?.Remove(DotNetObjectManagedGetObject(e));
         FreeDotNetObjectHandle((ck*)((long)e + 8));
     }
 
-    internal static unsafe Value* azm(Type type)
+    internal static unsafe Value* DotNetClassFromType(Type type)
     {
         return GetMxsContainerForType(type);
     }
@@ -1885,7 +1885,7 @@ internal partial class Module1
     /// The type of a name such as "System.Windows.Forms.Button", looked up in the loaded assemblies
     /// whatever its case; null when no assembly has it.
     /// </summary>
-    internal static unsafe Type bbh(sbyte* pTypeString)
+    internal static unsafe Type GetTypeFromName(sbyte* pTypeString)
     {
         string name = new string(pTypeString);
         Type type = Type.GetType(name, false, true);
@@ -1904,7 +1904,7 @@ internal partial class Module1
     /// ORs the values of enum arguments of one enum type into a wrapped value of that type. No
     /// argument, or an argument that is no enum, throws.
     /// </summary>
-    internal static unsafe Value* bbm(Value** arg_list, int count)
+    internal static unsafe Value* CombineEnums(Value** arg_list, int count)
     {
         if (count < 1)
         {
@@ -1914,7 +1914,7 @@ internal partial class Module1
         long bits = 0L;
         for (int i = 0; i < count; i++)
         {
-            Enum value = bbf(arg_list[i], typeof(object)) as Enum;
+            Enum value = ConvertValue(arg_list[i], typeof(object)) as Enum;
             if (value == null)
             {
                 throw new ArgumentException("dotNet.combineEnums: argument " + (i + 1) + " is no enum value");
@@ -1930,7 +1930,7 @@ internal partial class Module1
     /// (3), doubles (4), strings and names (5, 6), wrapped classes (16) and objects (17); the kind
     /// sits at offset 8 and the content at offset 16.
     /// </summary>
-    internal static unsafe object bbf(Value* value, Type type)
+    internal static unsafe object ConvertValue(Value* value, Type type)
     {
         long content = (long)value + 16;
         object result;
@@ -1973,7 +1973,7 @@ internal partial class Module1
     /// Creates the host window as a child of hParent around the control, and keeps the control's
     /// script value at offset 88.
     /// </summary>
-    internal static unsafe bool bck(MXS_dotNet.CDotNetHostWnd* e, HWND__* hParent, int id, int x, int y, int w, int h, System.Windows.Forms.Control control)
+    internal static unsafe bool DotNetHostWndCreate(MXS_dotNet.CDotNetHostWnd* e, HWND__* hParent, int id, int x, int y, int w, int h, System.Windows.Forms.Control control)
     {
         long info = (long)ControlCreationInfoConstruct((CControlCreationInfo*)@new((uint)sizeof(CControlCreationInfo)));
         *(int*)(info + 4) = (int)(IntPtr)GCHandle.Alloc(control);
@@ -1994,19 +1994,19 @@ internal partial class Module1
         return created != 0;
     }
 
-    internal static unsafe Point2* caj(Point2* e, Point2* other)
+    internal static unsafe Point2* Point2Construct(Point2* e, Point2* other)
     {
         *e = *other;
         return e;
     }
 
-    internal static unsafe Point3* cal(Point3* e, Point3* other)
+    internal static unsafe Point3* Point3Construct(Point3* e, Point3* other)
     {
         *e = *other;
         return e;
     }
 
-    internal static unsafe Quat* cam(Quat* e, Quat* other)
+    internal static unsafe Quat* QuatConstruct(Quat* e, Quat* other)
     {
         *e = *other;
         return e;

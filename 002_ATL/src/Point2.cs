@@ -11,7 +11,7 @@ internal unsafe struct Point2
     [global::System.Runtime.CompilerServices.SpecialName]
     public static void __Construct( global::Point2* @this, global::Point2* other )
     {
-        global::Module1.caj( @this, other );
+        global::Module1.Point2Construct( @this, other );
     }
 
     #endregion

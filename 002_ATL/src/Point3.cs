@@ -11,7 +11,7 @@ internal unsafe struct Point3
     [global::System.Runtime.CompilerServices.SpecialName]
     public static void __Construct( global::Point3* @this, global::Point3* other )
     {
-        global::Module1.cal( @this, other );
+        global::Module1.Point3Construct( @this, other );
     }
 
     #endregion

@@ -11,7 +11,7 @@ internal unsafe struct Quat
     [global::System.Runtime.CompilerServices.SpecialName]
     public static void __Construct( global::Quat* @this, global::Quat* other )
     {
-        global::Module1.cam( @this, other );
+        global::Module1.QuatConstruct( @this, other );
     }
 
     #endregion

@@ -53,7 +53,7 @@ public unsafe class BridgeTests
         Assert.Equal(1, nh_internal_dllmain_attached());
         Assert.Equal(1, nh_raw_dllmain_attached());
         Assert.True(Module1.theApp != null && AfxGetApp() == Module1.theApp);
-        Assert.True(Module1.bfj());
+        Assert.True(Module1.IsLockCreated());
         MaxSDK.Maxscript.AssemblyEntry.AssemblyShutdown();
         Assert.Null(DotNetClassManaged.delegate_proxy_type.s_containers);
         MaxSDK.Maxscript.AssemblyEntry.AssemblyMain();
@@ -259,7 +259,7 @@ public unsafe class BridgeTests
         Module1.DomainUnload(null, EventArgs.Empty);
         Assert.Equal(references, Module1.ModuleReferences);
         Assert.Equal(1, Module1.uninitialized);
-        Assert.False(Module1.bfj());
+        Assert.False(Module1.IsLockCreated());
         Module1.uninitialized = 0;
     }
 }

@@ -746,22 +746,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Type DotNetClassManagedGetType(MXS_dotNet.DotNetClassManaged* e)
     {
-        return GetDotNetClassProxy((msclr.delegate_map.@internal.ce*)((long)e + 4), e).get_type();
+        return GetDotNetClassProxy((msclr.delegate_map.@internal.DotNetClassProxyFactory*)((long)e + 4), e).get_type();
     }
 
     internal static unsafe Value* DotNetClassManagedGetMxsContainer(MXS_dotNet.DotNetClassManaged* e)
     {
-        return (Value*)GetDotNetClassProxy((msclr.delegate_map.@internal.ce*)((long)e + 4), e).get_dotNetClass();
+        return (Value*)GetDotNetClassProxy((msclr.delegate_map.@internal.DotNetClassProxyFactory*)((long)e + 4), e).get_dotNetClass();
     }
 
     internal static unsafe void DotNetClassManagedStoreEventDelegatePair(MXS_dotNet.DotNetClassManaged* e, MXS_dotNet.event_delegate_pair pEventDelegatePair)
     {
-        GetDotNetClassProxy((msclr.delegate_map.@internal.ce*)((long)e + 4), e).store_EventDelegatePair(pEventDelegatePair);
+        GetDotNetClassProxy((msclr.delegate_map.@internal.DotNetClassProxyFactory*)((long)e + 4), e).store_EventDelegatePair(pEventDelegatePair);
     }
 
     internal static unsafe Value* DotNetClassManagedGetEventHandlers(MXS_dotNet.DotNetClassManaged* e, Value* eventName)
     {
-        return GetEventHandlers((MXS_dotNet.dotNetBase*)GetDotNetClassProxy((msclr.delegate_map.@internal.ce*)((long)e + 4), e).get_dotNetClass(), eventName);
+        return GetEventHandlers((MXS_dotNet.dotNetBase*)GetDotNetClassProxy((msclr.delegate_map.@internal.DotNetClassProxyFactory*)((long)e + 4), e).get_dotNetClass(), eventName);
     }
 
     /// <summary>
@@ -784,7 +784,7 @@ internal partial class Module1
     /// pNativeTarget is stored in it. Later calls reuse that proxy, so one native object never gets
     /// two proxies.
     /// </summary>
-    internal static unsafe MXS_dotNet.DotNetClassManaged.delegate_proxy_type GetDotNetClassProxy(msclr.delegate_map.@internal.ce* e, MXS_dotNet.DotNetClassManaged* pNativeTarget)
+    internal static unsafe MXS_dotNet.DotNetClassManaged.delegate_proxy_type GetDotNetClassProxy(msclr.delegate_map.@internal.DotNetClassProxyFactory* e, MXS_dotNet.DotNetClassManaged* pNativeTarget)
     {
         // The handle is kept as a 32-bit int, so this layout only holds in a 32-bit process.
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
@@ -809,7 +809,7 @@ internal partial class Module1
     /// on a zero handle throws, because the GCHandle cast rejects zero.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void FreeDotNetClassHandle(cj* e)
+    internal static unsafe void FreeDotNetClassHandle(DotNetClassProxyHandle* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -823,7 +823,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetMethodDelete(MXS_dotNet.DotNetMethod* e, uint h)
     {
-        DotNetMethodDestruct((msclr.delegate_map.@internal.cg*)e);
+        DotNetMethodDestruct((msclr.delegate_map.@internal.DotNetMethodProxyFactory*)e);
         if ((h & 1u) != 0u)
         {
             delete((void*)e);
@@ -835,7 +835,7 @@ internal partial class Module1
     /// Same lazy pattern as the class proxy: the handle is 4 bytes into the entry, and the proxy is
     /// created only when the target is null.
     /// </summary>
-    internal static unsafe MXS_dotNet.DotNetMethod.delegate_proxy_type GetDotNetMethodProxy(msclr.delegate_map.@internal.cg* e, MXS_dotNet.DotNetMethod* pNativeTarget)
+    internal static unsafe MXS_dotNet.DotNetMethod.delegate_proxy_type GetDotNetMethodProxy(msclr.delegate_map.@internal.DotNetMethodProxyFactory* e, MXS_dotNet.DotNetMethod* pNativeTarget)
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
@@ -857,7 +857,7 @@ internal partial class Module1
     /// once per allocated handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void FreeDotNetMethodHandle(cl* e)
+    internal static unsafe void FreeDotNetMethodHandle(DotNetMethodProxyHandle* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -867,18 +867,18 @@ internal partial class Module1
 
     internal static unsafe MXS_dotNet.dotNetMXSValue* DotNetMXSValueGetValue(MXS_dotNet.DotNetMXSValue* e)
     {
-        return GetDotNetMXSValueProxy((msclr.delegate_map.@internal.ch*)e, e).get_dotNetMXSValue();
+        return GetDotNetMXSValueProxy((msclr.delegate_map.@internal.DotNetMXSValueProxyFactory*)e, e).get_dotNetMXSValue();
     }
 
     internal static unsafe MXS_dotNet.DotNetMXSValue.DotNetMXSValue_proxy DotNetMXSValueGetWeakProxy(MXS_dotNet.DotNetMXSValue* e)
     {
-        return GetDotNetMXSValueProxy((msclr.delegate_map.@internal.ch*)e, e).get_weak_proxy();
+        return GetDotNetMXSValueProxy((msclr.delegate_map.@internal.DotNetMXSValueProxyFactory*)e, e).get_weak_proxy();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool DotNetMXSValueIsAlive(MXS_dotNet.DotNetMXSValue* e)
     {
-        return GetDotNetMXSValueProxy((msclr.delegate_map.@internal.ch*)e, e).is_alive();
+        return GetDotNetMXSValueProxy((msclr.delegate_map.@internal.DotNetMXSValueProxyFactory*)e, e).is_alive();
     }
 
     /// <summary>
@@ -886,7 +886,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetMXSValueDelete(MXS_dotNet.DotNetMXSValue* e, uint h)
     {
-        DotNetMXSValueDestruct((msclr.delegate_map.@internal.ch*)e);
+        DotNetMXSValueDestruct((msclr.delegate_map.@internal.DotNetMXSValueProxyFactory*)e);
         if ((h & 1u) != 0u)
         {
             delete((void*)e);
@@ -898,7 +898,7 @@ internal partial class Module1
     /// Same lazy pattern as the class proxy. Here the native object pointer itself is the map
     /// entry, so its handle is at offset 4 of the object.
     /// </summary>
-    internal static unsafe MXS_dotNet.DotNetMXSValue.delegate_proxy_type GetDotNetMXSValueProxy(msclr.delegate_map.@internal.ch* e, MXS_dotNet.DotNetMXSValue* pNativeTarget)
+    internal static unsafe MXS_dotNet.DotNetMXSValue.delegate_proxy_type GetDotNetMXSValueProxy(msclr.delegate_map.@internal.DotNetMXSValueProxyFactory* e, MXS_dotNet.DotNetMXSValue* pNativeTarget)
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
@@ -919,7 +919,7 @@ internal partial class Module1
     /// Frees the GC handle and zeroes the slot. A second call would fail on the zero value.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void FreeDotNetMXSValueHandle(cm* e)
+    internal static unsafe void FreeDotNetMXSValueHandle(DotNetMXSValueProxyHandle* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -947,22 +947,22 @@ internal partial class Module1
 
     internal static unsafe object DotNetObjectManagedGetObject(MXS_dotNet.DotNetObjectManaged* e)
     {
-        return GetDotNetObjectProxy((msclr.delegate_map.@internal.cf*)((long)e + 4), e).get_object();
+        return GetDotNetObjectProxy((msclr.delegate_map.@internal.DotNetObjectProxyFactory*)((long)e + 4), e).get_object();
     }
 
     internal static unsafe Value* DotNetObjectManagedGetMxsContainer(MXS_dotNet.DotNetObjectManaged* e)
     {
-        return (Value*)GetDotNetObjectProxy((msclr.delegate_map.@internal.cf*)((long)e + 4), e).get_dotNetObject();
+        return (Value*)GetDotNetObjectProxy((msclr.delegate_map.@internal.DotNetObjectProxyFactory*)((long)e + 4), e).get_dotNetObject();
     }
 
     internal static unsafe void DotNetObjectManagedStoreEventDelegatePair(MXS_dotNet.DotNetObjectManaged* e, MXS_dotNet.event_delegate_pair pEventDelegatePair)
     {
-        GetDotNetObjectProxy((msclr.delegate_map.@internal.cf*)((long)e + 4), e).store_EventDelegatePair(pEventDelegatePair);
+        GetDotNetObjectProxy((msclr.delegate_map.@internal.DotNetObjectProxyFactory*)((long)e + 4), e).store_EventDelegatePair(pEventDelegatePair);
     }
 
     internal static unsafe Value* DotNetObjectManagedGetEventHandlers(MXS_dotNet.DotNetObjectManaged* e, Value* eventName)
     {
-        return GetEventHandlers((MXS_dotNet.dotNetBase*)GetDotNetObjectProxy((msclr.delegate_map.@internal.cf*)((long)e + 4), e).get_dotNetObject(), eventName);
+        return GetEventHandlers((MXS_dotNet.dotNetBase*)GetDotNetObjectProxy((msclr.delegate_map.@internal.DotNetObjectProxyFactory*)((long)e + 4), e).get_dotNetObject(), eventName);
     }
 
     internal static unsafe Value* GetMxsContainerForObject(object @object)
@@ -974,7 +974,7 @@ internal partial class Module1
     /// Same lazy pattern as the class proxy. The entry starts 4 bytes into the native object and
     /// its handle 4 bytes further in.
     /// </summary>
-    internal static unsafe MXS_dotNet.DotNetObjectManaged.delegate_proxy_type GetDotNetObjectProxy(msclr.delegate_map.@internal.cf* e, MXS_dotNet.DotNetObjectManaged* pNativeTarget)
+    internal static unsafe MXS_dotNet.DotNetObjectManaged.delegate_proxy_type GetDotNetObjectProxy(msclr.delegate_map.@internal.DotNetObjectProxyFactory* e, MXS_dotNet.DotNetObjectManaged* pNativeTarget)
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
@@ -995,7 +995,7 @@ internal partial class Module1
     /// Frees the GC handle and zeroes the slot. A second call would fail on the zero value.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void FreeDotNetObjectHandle(ck* e)
+    internal static unsafe void FreeDotNetObjectHandle(DotNetObjectProxyHandle* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -1217,14 +1217,14 @@ internal partial class Module1
 
     internal static unsafe MXS_dotNet.CDotNetHostWnd.delegate_proxy_type_base HostWindowGetProxy(MXS_dotNet.mxsCDotNetHostWnd* e)
     {
-        return GetHostWindowProxy((msclr.delegate_map.@internal.cd*)((long)e + 184), e);
+        return GetHostWindowProxy((msclr.delegate_map.@internal.HostWindowProxyFactory*)((long)e + 184), e);
     }
 
     /// <summary>
     /// Same lazy pattern as the class proxy. Callers pass the entry at offset 184 of the host
     /// window, so the handle is at offset 188.
     /// </summary>
-    internal static unsafe MXS_dotNet.mxsCDotNetHostWnd.delegate_proxy_type GetHostWindowProxy(msclr.delegate_map.@internal.cd* e, MXS_dotNet.mxsCDotNetHostWnd* pNativeTarget)
+    internal static unsafe MXS_dotNet.mxsCDotNetHostWnd.delegate_proxy_type GetHostWindowProxy(msclr.delegate_map.@internal.HostWindowProxyFactory* e, MXS_dotNet.mxsCDotNetHostWnd* pNativeTarget)
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
@@ -1245,7 +1245,7 @@ internal partial class Module1
     /// Frees the GC handle and zeroes the slot. A second call would fail on the zero value.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void FreeHostWindowHandle(ci* e)
+    internal static unsafe void FreeHostWindowHandle(HostWindowProxyHandle* e)
     {
         IntPtr intPtr = new IntPtr(*(int*)e);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -1838,9 +1838,9 @@ internal partial class Module1
     {
         if (*(int*)wrapper == 1)
         {
-            return GetDotNetClassProxy((msclr.delegate_map.@internal.ce*)((long)wrapper + 4), (MXS_dotNet.DotNetClassManaged*)wrapper).m_EventDelegatePairs;
+            return GetDotNetClassProxy((msclr.delegate_map.@internal.DotNetClassProxyFactory*)((long)wrapper + 4), (MXS_dotNet.DotNetClassManaged*)wrapper).m_EventDelegatePairs;
         }
-        return GetDotNetObjectProxy((msclr.delegate_map.@internal.cf*)((long)wrapper + 4), (MXS_dotNet.DotNetObjectManaged*)wrapper).m_EventDelegatePairs;
+        return GetDotNetObjectProxy((msclr.delegate_map.@internal.DotNetObjectProxyFactory*)((long)wrapper + 4), (MXS_dotNet.DotNetObjectManaged*)wrapper).m_EventDelegatePairs;
     }
 
     /// <summary>
@@ -1849,22 +1849,22 @@ internal partial class Module1
     internal static unsafe void DotNetClassManagedDestruct(MXS_dotNet.DotNetClassManaged* e)
     {
         MXS_dotNet.DotNetClassManaged.delegate_proxy_type.s_containers?.Remove(DotNetClassManagedGetType(e));
-        FreeDotNetClassHandle((cj*)((long)e + 8));
+        FreeDotNetClassHandle((DotNetClassProxyHandle*)((long)e + 8));
     }
 
-    internal static unsafe void DotNetMethodDestruct(msclr.delegate_map.@internal.cg* e)
+    internal static unsafe void DotNetMethodDestruct(msclr.delegate_map.@internal.DotNetMethodProxyFactory* e)
     {
-        FreeDotNetMethodHandle((cl*)((long)e + 4));
+        FreeDotNetMethodHandle((DotNetMethodProxyHandle*)((long)e + 4));
     }
 
     /// <summary>
     /// Destructor of a script value holder: its proxy learns that the holder is gone, then the proxy
     /// slot is freed.
     /// </summary>
-    internal static unsafe void DotNetMXSValueDestruct(msclr.delegate_map.@internal.ch* e)
+    internal static unsafe void DotNetMXSValueDestruct(msclr.delegate_map.@internal.DotNetMXSValueProxyFactory* e)
     {
         GetDotNetMXSValueProxy(e, (MXS_dotNet.DotNetMXSValue*)e).m_p_native_target = null;
-        FreeDotNetMXSValueHandle((cm*)((long)e + 4));
+        FreeDotNetMXSValueHandle((DotNetMXSValueProxyHandle*)((long)e + 4));
     }
 
     /// <summary>
@@ -1873,7 +1873,7 @@ internal partial class Module1
     internal static unsafe void DotNetObjectManagedDestruct(MXS_dotNet.DotNetObjectManaged* e)
     {
         MXS_dotNet.DotNetObjectManaged.delegate_proxy_type.s_containers?.Remove(DotNetObjectManagedGetObject(e));
-        FreeDotNetObjectHandle((ck*)((long)e + 8));
+        FreeDotNetObjectHandle((DotNetObjectProxyHandle*)((long)e + 8));
     }
 
     internal static unsafe Value* DotNetClassFromType(Type type)

@@ -210,7 +210,7 @@ public unsafe class BridgeTests
     public void MethodAndValueWrappersFreeTheirProxies()
     {
         var method = (DotNetMethod*)NativeObject(16, 4);
-        Assert.NotNull(Module1.GetDotNetMethodProxy((msclr.delegate_map.@internal.cg*)method, method));
+        Assert.NotNull(Module1.GetDotNetMethodProxy((msclr.delegate_map.@internal.DotNetMethodProxyFactory*)method, method));
         Module1.DotNetMethodDelete(method, 0);
         Assert.Equal(0, *(int*)((long)method + 4));
 

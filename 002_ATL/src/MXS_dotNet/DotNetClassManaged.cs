@@ -73,7 +73,7 @@ namespace MXS_dotNet
                 DotNetClassManaged* wrapper = (DotNetClassManaged*) global::Module1.@new( (uint) sizeof( DotNetClassManaged ) );
                 *(int*) wrapper = 1;
                 *(int*) ((long) wrapper + 8) = (int) (global::System.IntPtr) global::System.Runtime.InteropServices.GCHandle.Alloc( null );
-                delegate_proxy_type proxy = global::Module1.GetDotNetClassProxy( (global::msclr.delegate_map.@internal.ce*) ((long) wrapper + 4), wrapper );
+                delegate_proxy_type proxy = global::Module1.GetDotNetClassProxy( (global::msclr.delegate_map.@internal.DotNetClassProxyFactory*) ((long) wrapper + 4), wrapper );
                 proxy.m_type = type;
                 proxy.m_dotNetClass = (dotNetClass*) global::Module1.NewDotNetValue( 16, (DotNetObjectWrapper*) wrapper );
                 s_containers[type] = (global::System.IntPtr) proxy.m_dotNetClass;

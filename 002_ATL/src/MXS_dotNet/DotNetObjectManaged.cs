@@ -73,7 +73,7 @@ namespace MXS_dotNet
                 DotNetObjectManaged* wrapper = (DotNetObjectManaged*) global::Module1.@new( (uint) sizeof( DotNetObjectManaged ) );
                 *(int*) wrapper = 2;
                 *(int*) ((long) wrapper + 8) = (int) (global::System.IntPtr) global::System.Runtime.InteropServices.GCHandle.Alloc( null );
-                delegate_proxy_type proxy = global::Module1.GetDotNetObjectProxy( (global::msclr.delegate_map.@internal.cf*) ((long) wrapper + 4), wrapper );
+                delegate_proxy_type proxy = global::Module1.GetDotNetObjectProxy( (global::msclr.delegate_map.@internal.DotNetObjectProxyFactory*) ((long) wrapper + 4), wrapper );
                 proxy.m_object = @object;
                 proxy.m_dotNetObject = (dotNetObject*) global::Module1.NewDotNetValue( 17, (DotNetObjectWrapper*) wrapper );
                 s_containers[@object] = (global::System.IntPtr) proxy.m_dotNetObject;

@@ -4,7 +4,7 @@ namespace msclr.delegate_map.@internal
 {
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size=8)]
     [global::System.Runtime.CompilerServices.NativeCppClass]
-    internal unsafe struct ce 
+    internal unsafe struct DotNetClassProxyFactory 
     {
         private int _nativeData;
     }

@@ -2,7 +2,7 @@
 #pragma warning disable CS0108, CS1591
 [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size=4)]
 [global::System.Runtime.CompilerServices.NativeCppClass]
-internal unsafe struct cl 
+internal unsafe struct DotNetMethodProxyHandle 
 {
     private int _nativeData;
 }

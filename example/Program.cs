@@ -124,7 +124,7 @@ internal static unsafe class Program
         Console.Write($", disabled: enabled={IsWindowEnabled(window) != 0}");
         Bridge.EnableHostWindow((ATL::CWnd*)host);
         Console.WriteLine($", enabled again: enabled={IsWindowEnabled(window) != 0}");
-        Bridge.HostWindowDestruct((ATL::Microsoft.VisualC.MFC.at*)host);
+        Bridge.HostWindowDestruct((ATL::Microsoft.VisualC.MFC.CWinFormsControl*)host);
     }
 
     static void CombineEnums(string enumTypeName, List<string> members)

@@ -271,17 +271,17 @@ internal partial class Module1
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern char* AtlStringData(ATL.au* p0);
+    public static unsafe extern char* AtlStringData(ATL.CSimpleStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern ATL.aq* AtlStringConstruct(ATL.aq* p0, sbyte* p1);
+    public static unsafe extern ATL.CStringT* AtlStringConstruct(ATL.CStringT* p0, sbyte* p1);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern void AtlStringDestruct(ATL.aq* p0);
+    public static unsafe extern void AtlStringDestruct(ATL.CStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -465,22 +465,22 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]
-    public static unsafe extern char AtlStringCharAt(ATL.au* p0, int p1);
+    public static unsafe extern char AtlStringCharAt(ATL.CSimpleStringT* p0, int p1);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern int AtlStringLength(ATL.au* p0);
+    public static unsafe extern int AtlStringLength(ATL.CSimpleStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern ATL.aq* AtlStringConstruct(ATL.aq* p0, char* p1);
+    public static unsafe extern ATL.CStringT* AtlStringConstruct(ATL.CStringT* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern ATL.aq* AtlStringConstruct(ATL.aq* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1, int p2);
+    public static unsafe extern ATL.CStringT* AtlStringConstruct(ATL.CStringT* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1, int p2);
 
     [System.Runtime.InteropServices.DllImport("nativehost", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -1129,7 +1129,7 @@ internal partial class Module1
         EnableWindow(*(HWND__**)((long)e + 32), 1);
     }
 
-    internal static unsafe void HostWindowDestruct(Microsoft.VisualC.MFC.at* e)
+    internal static unsafe void HostWindowDestruct(Microsoft.VisualC.MFC.CWinFormsControl* e)
     {
         CWndDestruct((CWnd*)e);
     }

@@ -191,7 +191,7 @@ public unsafe class BridgeTests
         Module1.EnableHostWindow((CWnd*)e);
         Assert.Equal(1, IsWindowEnabled(hwnd));
         Assert.Same(Module1.HostWindowGetProxy(e), Module1.HostWindowGetProxy(e));
-        Module1.HostWindowDestruct((Microsoft.VisualC.MFC.at*)e);
+        Module1.HostWindowDestruct((Microsoft.VisualC.MFC.CWinFormsControl*)e);
         Assert.True(*(HWND__**)((long)e + 32) == null);
     }
 

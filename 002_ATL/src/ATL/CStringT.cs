@@ -4,7 +4,7 @@ namespace ATL
 {
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size=8)]
     [global::System.Runtime.CompilerServices.NativeCppClass]
-    internal unsafe struct aq 
+    internal unsafe struct CStringT 
     {
         private long _nativeData;
     }

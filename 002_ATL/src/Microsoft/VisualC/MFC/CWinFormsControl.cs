@@ -4,7 +4,7 @@ namespace Microsoft.VisualC.MFC
 {
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size=192)]
     [global::System.Runtime.CompilerServices.NativeCppClass]
-    internal unsafe struct at 
+    internal unsafe struct CWinFormsControl 
     {
         private long _nativeData;
     }

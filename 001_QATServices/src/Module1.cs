@@ -455,7 +455,7 @@ internal partial class Module1
             {
                 do
                 {
-                    observableCollection.Add(new f.DropDownCommandItem(new string(FormatUndoDescription(getUndoMgr(), GetUndoDescription(getUndoMgr(), num), 20883))));
+                    observableCollection.Add(new DropDownCommandItem(new string(FormatUndoDescription(getUndoMgr(), GetUndoDescription(getUndoMgr(), num), 20883))));
                     num++;
                 }
                 while (GetUndoDescription(getUndoMgr(), num) != null);
@@ -485,7 +485,7 @@ internal partial class Module1
             {
                 do
                 {
-                    observableCollection.Add(new f.DropDownCommandItem(new string(FormatUndoDescription(getUndoMgr(), GetRedoDescription(getUndoMgr(), num), 20884))));
+                    observableCollection.Add(new DropDownCommandItem(new string(FormatUndoDescription(getUndoMgr(), GetRedoDescription(getUndoMgr(), num), 20884))));
                     num++;
                 }
                 while (GetRedoDescription(getUndoMgr(), num) != null);
@@ -505,7 +505,7 @@ internal partial class Module1
 
     internal static void SetUpUndoButton(ToolBarHistoryButton undoButton)
     {
-        f.UndoCommandHandler undoCommandHandler = new f.UndoCommandHandler(undoButton);
+        UndoCommandHandler undoCommandHandler = new UndoCommandHandler(undoButton);
         undoButton.CommandHandler = undoCommandHandler;
         // The initial enabled state is read from the handler once. After that,
         // EnableUsingCommandHandler lets the handler drive it.
@@ -517,7 +517,7 @@ internal partial class Module1
 
     internal static void SetUpRedoButton(ToolBarHistoryButton redoButton)
     {
-        f.RedoCommandHandler redoCommandHandler = new f.RedoCommandHandler(redoButton);
+        RedoCommandHandler redoCommandHandler = new RedoCommandHandler(redoButton);
         redoButton.CommandHandler = redoCommandHandler;
         redoButton.IsEnabled = redoCommandHandler.CanExecute(redoButton);
         redoButton.EnableUsingCommandHandler = true;

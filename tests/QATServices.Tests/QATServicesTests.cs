@@ -68,7 +68,7 @@ public unsafe class QATServicesTests
         hs_add_action(0, 40006);
         RibbonButton save = (RibbonButton)Module1.AddQuickAccessCommand(Module1.GetHostServices(), QuickAccessStandardCommands.SaveButton, 40006, 0);
         ToolBarHistoryButton undo = (ToolBarHistoryButton)Module1.AddQuickAccessCommand(Module1.GetHostServices(), QuickAccessStandardCommands.UndoButton, 40015, 0);
-        Assert.IsType<f.UndoCommandHandler>(undo.CommandHandler);
+        Assert.IsType<UndoCommandHandler>(undo.CommandHandler);
         Assert.True(undo.EnableUsingCommandHandler);
         Assert.Equal(2, Module1.GetQuickAccessItemCount(Module1.GetHostServices()));
         Assert.True(save.CommandHandler.CanExecute(null));
@@ -84,7 +84,7 @@ public unsafe class QATServicesTests
         {
             ToolBarHistoryButton redo = new ToolBarHistoryButton { Id = "RedoButton" };
             ComponentManager.QuickAccessToolBar.Items.Add(redo);
-            Assert.IsType<f.RedoCommandHandler>(redo.CommandHandler);
+            Assert.IsType<RedoCommandHandler>(redo.CommandHandler);
             ComponentManager.QuickAccessToolBar.Items.Remove(redo);
             Assert.Null(redo.CommandHandler);
         }

@@ -20,8 +20,8 @@ namespace QATServices
                 return;
             }
 
-            bool undo = button.CommandHandler is f.UndoCommandHandler;
-            if (!undo && !(button.CommandHandler is f.RedoCommandHandler))
+            bool undo = button.CommandHandler is UndoCommandHandler;
+            if (!undo && !(button.CommandHandler is RedoCommandHandler))
             {
                 return;
             }

@@ -1,6 +1,6 @@
 using Autodesk.Windows;
 
-namespace f
+namespace QATServices
 {
     /// <summary>
     /// One step of the undo or redo history, as an item of the history button's drop-down.

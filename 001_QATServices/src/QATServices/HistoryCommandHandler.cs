@@ -1,6 +1,6 @@
 using Autodesk.Windows;
 
-namespace f
+namespace QATServices
 {
     partial class UndoCommandHandler
     {

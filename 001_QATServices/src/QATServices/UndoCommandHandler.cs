@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Autodesk.Windows;
 using Autodesk.Windows.ToolBars;
 
-namespace f
+namespace QATServices
 {
     partial class UndoCommandHandler : ICommand
     {

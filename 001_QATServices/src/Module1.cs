@@ -100,8 +100,8 @@ internal partial class Module1
     internal unsafe static string LoadResourceString(int resourceId)
     {
         ResourceManager* resMgr = getResMgr();
-        HINSTANCE__* resMgr2 = GetResourceInstance(getResMgr());
-        return new string(ResourceLoadString(resMgr, resourceId, resMgr2));
+        HINSTANCE__* instance = GetResourceInstance(getResMgr());
+        return new string(ResourceLoadString(resMgr, resourceId, instance));
     }
 
     /// <summary>
@@ -111,19 +111,17 @@ internal partial class Module1
     /// </summary>
     internal static object LoadXamlFile(string aFilePath)
     {
-        XmlTextReader xmlTextReader = null;
         if (!string.IsNullOrEmpty(aFilePath) && File.Exists(aFilePath))
         {
             object result = null;
-            XmlTextReader xmlTextReader2 = new XmlTextReader(aFilePath);
+            XmlTextReader xmlTextReader = new XmlTextReader(aFilePath);
             // DTDs are ignored and the resolver is set to null, so the layout file cannot pull in
             // external entities or documents while it is read.
-            xmlTextReader2.DtdProcessing = DtdProcessing.Ignore;
-            xmlTextReader2.XmlResolver = null;
+            xmlTextReader.DtdProcessing = DtdProcessing.Ignore;
+            xmlTextReader.XmlResolver = null;
             bool flag = false;
             try
             {
-                xmlTextReader = xmlTextReader2;
                 try
                 {
                     result = XamlReader.Load(xmlTextReader);
@@ -146,11 +144,11 @@ internal partial class Module1
             {
                 if (!flag)
                 {
-                    ((IDisposable)xmlTextReader).Dispose();
+                    xmlTextReader.Dispose();
                 }
             }
 
-            ((IDisposable)xmlTextReader).Dispose();
+            xmlTextReader.Dispose();
             return result;
         }
 
@@ -160,27 +158,26 @@ internal partial class Module1
     internal unsafe static void ConfigureApplicationMenu(MaxApp.ApplicationMenuBuilder* d)
     {
         Autodesk.Windows.ComponentManager.ApplicationMenu.OpenDocumentsButton.IsVisible = false;
-        Autodesk.Windows.ComponentManager.ApplicationMenu.DocumentListType = default(DocumentListType);
+        Autodesk.Windows.ComponentManager.ApplicationMenu.DocumentListType = DocumentListType.Recent;
         Autodesk.Windows.ComponentManager.ApplicationMenu.RecentDocumentsButton.IsVisible = false;
         Autodesk.Windows.ComponentManager.ApplicationMenu.IsDocumentGroupByButtonVisible = false;
-        Autodesk.Windows.ComponentManager.ApplicationMenu.DocumentGroupBy = (DocumentGroupBy)1;
+        Autodesk.Windows.ComponentManager.ApplicationMenu.DocumentGroupBy = DocumentGroupBy.OrderedList;
     }
 
     internal unsafe static void SetRecentDocumentList(MaxApp.ApplicationMenuBuilder* d, MaxApp.ApplicationRecentDocumentList* list)
     {
         // Looks up the managed list held by the recent-document wrapper and stores it in the
         // builder's own handle. Both handles then point at the same object.
-        MaxApp.ApplicationRecentDocumentList* recentDocumentList = list;
-        MaxApp.RecentDocumentList recentDocumentList2 = GetRecentDocumentList(recentDocumentList);
-        nint intPtr = new IntPtr(*(long*)d);
+        MaxApp.RecentDocumentList recentDocumentList = GetRecentDocumentList(list);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = recentDocumentList2;
+        gCHandle.Target = recentDocumentList;
     }
 
     [DebuggerStepThrough]
     internal unsafe static RecentDocumentListRoot* AssignRecentDocumentList(RecentDocumentListRoot* d, MaxApp.RecentDocumentList t)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = t;
         return d;
@@ -188,28 +185,28 @@ internal partial class Module1
 
     internal unsafe static ImageSource GetImageSource(ImageSourceRoot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (ImageSource)gCHandle.Target;
     }
 
     internal unsafe static int GetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount;
     }
 
     internal unsafe static void SetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d, int count)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount = count;
     }
 
     internal unsafe static int GetRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return ((MaxApp.RecentDocumentList)gCHandle.Target).Count;
     }
@@ -221,14 +218,14 @@ internal partial class Module1
 
     internal unsafe static MaxApp.RecentDocumentList GetRecentDocumentList(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (MaxApp.RecentDocumentList)gCHandle.Target;
     }
 
     internal unsafe static MaxApp.RecentDocumentList GetRootRecentDocumentList(RecentDocumentListRoot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (MaxApp.RecentDocumentList)gCHandle.Target;
     }
@@ -269,14 +266,12 @@ internal partial class Module1
 
     internal unsafe static HWND__* GetApplicationWindow(HostApplicationServicesImp* d)
     {
-        IntPtr applicationWindow = Autodesk.Windows.ComponentManager.ApplicationWindow;
-        return (HWND__*)applicationWindow.ToPointer();
+        return (HWND__*)Autodesk.Windows.ComponentManager.ApplicationWindow.ToPointer();
     }
 
     internal unsafe static void SetApplicationWindow(HostApplicationServicesImp* d, HWND__* hWnd)
     {
-        nint applicationWindow = new IntPtr(hWnd);
-        Autodesk.Windows.ComponentManager.ApplicationWindow = applicationWindow;
+        Autodesk.Windows.ComponentManager.ApplicationWindow = new IntPtr(hWnd);
     }
 
     internal unsafe static bool AreKeyTipsVisible(HostApplicationServicesImp* d)
@@ -300,24 +295,14 @@ internal partial class Module1
     {
         // The "as" cast gives null for a ribbon of any other type, so the method then reports that
         // no tooltip is open.
-        MaxRibbonControl ribbon = (object)Autodesk.Windows.ComponentManager.Ribbon as MaxRibbonControl;
-        int num;
-        if (null != ribbon && ribbon.IsMainToolTipOpen)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-
-        return (byte)num != 0;
+        MaxRibbonControl ribbon = Autodesk.Windows.ComponentManager.Ribbon as MaxRibbonControl;
+        return null != ribbon && ribbon.IsMainToolTipOpen;
     }
 
     [DebuggerStepThrough]
     internal unsafe static void FreeManagedCallbackRoot(ManagedCallbackRoot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -326,7 +311,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static RibbonItemRoot* SetRibbonItem(RibbonItemRoot* d, RibbonItem t)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = t;
         return d;
@@ -337,7 +322,7 @@ internal partial class Module1
     {
         // The handle is allocated with a null target, so the slot is valid at once and a ribbon
         // item can be assigned later through SetRibbonItem.
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(long*)d = (long)intPtr;
         return d;
     }
@@ -345,7 +330,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeRibbonItemRoot(RibbonItemRoot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -357,7 +342,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static RibbonItemRoot* InitRibbonItemRoot(RibbonItemRoot* d, RibbonItemRoot* r)
     {
-        nint intPtr = new IntPtr(*(long*)r);
+        IntPtr intPtr = new IntPtr(*(long*)r);
         GCHandle gCHandle = (GCHandle)intPtr;
         IntPtr intPtr3 = (IntPtr)GCHandle.Alloc(gCHandle.Target);
         *(long*)d = (long)intPtr3;
@@ -372,7 +357,7 @@ internal partial class Module1
     {
         return (null != Autodesk.Windows.ComponentManager.InfoCenterToolBarHost)
            ? (HWND__*)Autodesk.Windows.ComponentManager.InfoCenterToolBarHost.Handle.ToPointer()
-           : (HWND__*)null;
+           : null;
     }
 
     internal unsafe static bool InfoCenterHasFocus(InfoCenterHostImp* d)
@@ -380,18 +365,16 @@ internal partial class Module1
         HWND__* ptr;
         if (null != Autodesk.Windows.ComponentManager.InfoCenterToolBarHost)
         {
-            IntPtr intPtr = Autodesk.Windows.ComponentManager.InfoCenterToolBarHost.Handle;
-            
-            ptr = (HWND__*)intPtr.ToPointer();
+            ptr = (HWND__*)Autodesk.Windows.ComponentManager.InfoCenterToolBarHost.Handle.ToPointer();
         }
         else
         {
-            ptr = (HWND__*)null;
+            ptr = null;
         }
 
         // When there is no info center host, the pointer is null, so the result is true only when
         // GetFocus also returns null.
-        return (byte)((nint)GetFocus() == (nint)ptr ? 1 : 0) != 0;
+        return GetFocus() == ptr;
     }
 
     internal unsafe static MaxApp.ManagedAssemblyLoader* CreateAssemblyLoader(MaxApp.ManagedAssemblyLoader* d)
@@ -407,25 +390,21 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ShutDownAssemblyLoader(MaxApp.ManagedAssemblyLoader* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         ((Loader)gCHandle.Target).ShutDownAssemblies();
-        intPtr = new IntPtr(*(long*)d);
-        GCHandle gCHandle2 = (GCHandle)intPtr;
-        gCHandle2.Target = null;
+        gCHandle.Target = null;
     }
 
     internal unsafe static void SetShowMessageOnError(MaxApp.ManagedAssemblyLoader* d, bool value)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         // The target is null after ShutDownAssemblyLoader, so the setting is skipped once the
         // loader has been shut down.
         if (null != gCHandle.Target)
         {
-            intPtr = new IntPtr(*(long*)d);
-            GCHandle gCHandle2 = (GCHandle)intPtr;
-            ((Loader)gCHandle2.Target).ShowMessageOnError = value;
+            ((Loader)gCHandle.Target).ShowMessageOnError = value;
         }
     }
 
@@ -433,7 +412,7 @@ internal partial class Module1
     /// Clearing the source on close means the next opening rebuilds the list from the current undo
     /// history, with no stale entries.
     /// </summary>
-    internal static void OnUndoDropDownClosed(object sender, EventArgs __unnamed001)
+    internal static void OnUndoDropDownClosed(object sender, EventArgs e)
     {
         ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
         if (toolBarHistoryButton != null)
@@ -442,7 +421,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void OnUndoDropDownOpening(object sender, EventArgs __unnamed001)
+    internal unsafe static void OnUndoDropDownOpening(object sender, EventArgs e)
     {
         ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
         if (toolBarHistoryButton != null)
@@ -465,7 +444,7 @@ internal partial class Module1
         }
     }
 
-    internal static void OnRedoDropDownClosed(object sender, EventArgs __unnamed001)
+    internal static void OnRedoDropDownClosed(object sender, EventArgs e)
     {
         ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
         if (toolBarHistoryButton != null)
@@ -474,7 +453,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void OnRedoDropDownOpening(object sender, EventArgs __unnamed001)
+    internal unsafe static void OnRedoDropDownOpening(object sender, EventArgs e)
     {
         ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)sender;
         if (toolBarHistoryButton != null)
@@ -532,8 +511,8 @@ internal partial class Module1
         AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.NewButton, 40004, 0);
         AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.OpenButton, 40003, 0);
         AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.SaveButton, 40006, 0);
-        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)(object)AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.UndoButton, 40015, 0);
-        ToolBarHistoryButton toolBarHistoryButton2 = (ToolBarHistoryButton)(object)AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.RedoButton, 40016, 0);
+        ToolBarHistoryButton toolBarHistoryButton = (ToolBarHistoryButton)AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.UndoButton, 40015, 0);
+        ToolBarHistoryButton toolBarHistoryButton2 = (ToolBarHistoryButton)AddQuickAccessCommand(GetHostServices(), QuickAccessStandardCommands.RedoButton, 40016, 0);
         // The requery and the tooltip hook run only when the toolbar exists and both history
         // buttons were created as ToolBarHistoryButton instances.
         if (null != Autodesk.Windows.ComponentManager.QuickAccessToolBar && null != toolBarHistoryButton && null != toolBarHistoryButton2)
@@ -546,7 +525,7 @@ internal partial class Module1
 
     internal unsafe static void FreeRecentDocumentList(MaxApp.ApplicationRecentDocumentList* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -563,7 +542,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeManagedValueRoot(ManagedValueRoot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -576,47 +555,17 @@ internal partial class Module1
     /// </summary>
     internal unsafe static bool IsSafeToInitialize()
     {
-        int num;
-        if (__native_dllmain_reason != uint.MaxValue)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-
-        if ((byte)num == 0)
+        if (__native_dllmain_reason == uint.MaxValue)
         {
             return true;
         }
 
-        int num2;
         if (__native_vcclrit_reason != uint.MaxValue)
         {
-            num2 = 1;
-        }
-        else
-        {
-            num2 = 0;
-        }
-
-        if ((byte)num2 != 0)
-        {
             return true;
         }
 
-        int num3;
-        if ((byte)((__native_dllmain_reason == 1) ? 1 : 0) == 0 && (byte)((__native_dllmain_reason == 0) ? 1 : 0) == 0)
-        {
-            num3 = 1;
-        }
-        else
-        {
-            num3 = 0;
-        }
-
-        return (byte)num3 != 0;
+        return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
     }
 
     internal unsafe static int KeepModuleAlive(void* cookie)
@@ -627,19 +576,9 @@ internal partial class Module1
 
     internal static bool IsInitializationNeeded()
     {
-        int num;
         // Process startup is needed once per process. Domain startup is needed only when the
         // domain has not started and the native startup state is still uninitialized.
-        if ((IsProcessStartup() && !ProcessStarted) || (IsDomainStartup() && !DomainStarted && __native_startup_state == __enative_startup_state.__uninitialized))
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-
-        return (byte)num != 0;
+        return (IsProcessStartup() && !ProcessStarted) || (IsDomainStartup() && !DomainStarted && __native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     internal static void ResetUnloadRegistrations()
@@ -689,7 +628,7 @@ internal partial class Module1
     internal unsafe static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* d)
     {
         SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load during registration for the unload events.\n");
-        RegisterModuleUninitializer((EventHandler)OnDomainUnload);
+        RegisterModuleUninitializer(OnDomainUnload);
     }
 
     internal static void RunAppExitCallbacks()
@@ -753,10 +692,6 @@ internal partial class Module1
         {
             ThrowNestedModuleLoadException(innerException, e);
         }
-        catch            
-{
-            ThrowNestedModuleLoadException(innerException, null);
-        }
     }
 
     [DebuggerStepThrough]
@@ -773,7 +708,7 @@ internal partial class Module1
             SetHandleSlot((NativeHandleSlot*)d, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The increment sits in a finally block inside a constrained region, so a thread abort
-            // cannot separate the increment from setting the flag. The flag tells the catch blocks
+            // cannot separate the increment from setting the flag. The flag tells the catch block
             // whether a reference must be released.
             try
             {
@@ -794,15 +729,6 @@ internal partial class Module1
             }
 
             ThrowModuleLoadException(GetHandleSlot((NativeHandleSlot*)d), ex);
-        }
-        catch            
-{
-            if (flag)
-            {
-                CleanupAfterFailure(d, null);
-            }
-
-            ThrowModuleLoadException(GetHandleSlot((NativeHandleSlot*)d), null);
         }
     }
 
@@ -830,7 +756,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeHandleSlot(NativeHandleSlot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
         *(long*)d = 0L;
@@ -839,7 +765,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static NativeHandleSlot* SetHandleSlot(NativeHandleSlot* d, string t)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Target = t;
         return d;
@@ -847,7 +773,7 @@ internal partial class Module1
 
     internal unsafe static string GetHandleSlot(NativeHandleSlot* d)
     {
-        nint intPtr = new IntPtr(*(long*)d);
+        IntPtr intPtr = new IntPtr(*(long*)d);
         GCHandle gCHandle = (GCHandle)intPtr;
         return (string)gCHandle.Target;
     }
@@ -858,7 +784,7 @@ internal partial class Module1
         if (LockHandle != null)
         {
             IntPtr value = new IntPtr(LockHandle);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return GCHandle.FromIntPtr(value);
         }
 
         return null;
@@ -867,17 +793,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static bool IsLockCreated()
     {
-        int num;
-        if (GetLock() == null)
-        {
-            num = 0;
-        }
-        else
-        {
-            num = 1;
-        }
-
-        return (byte)num != 0;
+        return GetLock() != null;
     }
 
     [DebuggerStepThrough]
@@ -944,11 +860,10 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
         // The exit list is allocated only when the lock exists, and the method returns 1 only in
         // that case.
-        if (EnsureLock() == flag)
+        if (EnsureLock())
         {
             // 256 bytes hold 32 eight-byte function pointers, which matches the recorded size of
             // 32. Begin equals end, which marks the list as empty. The pointer is stored encoded.
@@ -965,8 +880,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool flag = true;
-        if (EnsureLock() == flag)
+        if (EnsureLock())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(256);
             __onexitbegin_app_domain = (void**)_encode_pointer(intPtr.ToPointer());
@@ -991,7 +905,7 @@ internal partial class Module1
         ModuleHandle moduleHandle = GetThisModuleHandle();
         // The "pointer" passed in is a metadata method token. It is resolved against this module
         // and converted into a callable function pointer.
-        RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)(nint)methodToken);
+        RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
         IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
     }

@@ -720,12 +720,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetClassManagedDelete(MXS_dotNet.DotNetClassManaged* e, uint h)
     {
-        DotNetClassManagedDestruct((MXS_dotNet.DotNetClassManaged*)e);
+        DotNetClassManagedDestruct(e);
         if ((h & 1u) != 0u)
         {
-            delete((void*)e);
+            delete(e);
         }
-        return (void*)e;
+        return e;
     }
 
     internal static void DotNetClassManagedInit()
@@ -770,7 +770,7 @@ internal partial class Module1
     internal static unsafe Value* GetMxsContainerForType(object @object)
     {
         Type type = @object as Type;
-        if ((object)type != null)
+        if (type != null)
         {
             return MXS_dotNet.DotNetClassManaged.delegate_proxy_type.get_MXS_container_for_type(type);
         }
@@ -826,9 +826,9 @@ internal partial class Module1
         DotNetMethodDestruct((msclr.delegate_map.@internal.DotNetMethodProxyFactory*)e);
         if ((h & 1u) != 0u)
         {
-            delete((void*)e);
+            delete(e);
         }
-        return (void*)e;
+        return e;
     }
 
     /// <summary>
@@ -889,9 +889,9 @@ internal partial class Module1
         DotNetMXSValueDestruct((msclr.delegate_map.@internal.DotNetMXSValueProxyFactory*)e);
         if ((h & 1u) != 0u)
         {
-            delete((void*)e);
+            delete(e);
         }
-        return (void*)e;
+        return e;
     }
 
     /// <summary>
@@ -932,12 +932,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DotNetObjectManagedDelete(MXS_dotNet.DotNetObjectManaged* e, uint h)
     {
-        DotNetObjectManagedDestruct((MXS_dotNet.DotNetObjectManaged*)e);
+        DotNetObjectManagedDestruct(e);
         if ((h & 1u) != 0u)
         {
-            delete((void*)e);
+            delete(e);
         }
-        return (void*)e;
+        return e;
     }
 
     internal static void DotNetObjectManagedInit()
@@ -1026,7 +1026,7 @@ internal partial class Module1
         if (sb != null)
         {
             ConstructorInfoSorter constructorInfoSorter = new ConstructorInfoSorter();
-            System.Array.Sort((System.Array)constructors, constructorInfoSorter);
+            System.Array.Sort(constructors, constructorInfoSorter);
         }
         bool result = false;
         if (constructors.Length > 0)
@@ -1165,10 +1165,10 @@ internal partial class Module1
     {
         Type type = GetTypeFromName(aControlTypeString);
         System.Windows.Forms.Control result = null;
-        if ((object)type != null)
+        if (type != null)
         {
             ConstructorInfo constructor = type.GetConstructor(Type.EmptyTypes);
-            if ((object)constructor != null)
+            if (constructor != null)
             {
                 // An empty Type array passed as the argument list means a call with no arguments.
                 result = (System.Windows.Forms.Control)constructor.Invoke(Type.EmptyTypes);
@@ -1615,9 +1615,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (EnsureLock() == flag)
+        if (EnsureLock())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             ExitListBegin = (void**)_encode_pointer(intPtr.ToPointer());
@@ -1635,8 +1634,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool flag = true;
-        if (EnsureLock() == flag)
+        if (EnsureLock())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (void**)_encode_pointer(intPtr.ToPointer());
@@ -1657,7 +1655,7 @@ internal partial class Module1
         if (num != 0)
         {
             IntPtr value = new IntPtr(num);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return GCHandle.FromIntPtr(value);
         }
         return null;
     }
@@ -1891,7 +1889,7 @@ internal partial class Module1
         Type type = Type.GetType(name, false, true);
         foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
         {
-            if ((object)type != null)
+            if (type != null)
             {
                 break;
             }

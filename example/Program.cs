@@ -12,7 +12,7 @@ using Frame = QAT::Module1;
 
 /// <summary>
 /// Plays the host application for both plug-in parts: their module start, the frame and toolbar,
-/// the assembly loader that starts the script bridge, the jobs on the values of the command line,
+/// the assembly loader that starts the script bridge, the calls of both parts on the values of the command line,
 /// and the shut-down.
 /// </summary>
 internal static unsafe class Program
@@ -66,7 +66,7 @@ internal static unsafe class Program
         Console.WriteLine($"assembly loader: script bridge started={(ATL::MXS_dotNet.DotNetClassManaged.delegate_proxy_type.s_containers != null)}");
 
         foreach (string typeName in Option("--type"))
-            TypeJobs(typeName);
+            ScriptClassAndControl(typeName);
         List<string> enumArgs = Option("--enum");
         if (enumArgs.Count > 0)
             CombineEnums(enumArgs[0], enumArgs.GetRange(1, enumArgs.Count - 1));
@@ -85,7 +85,7 @@ internal static unsafe class Program
 
     static object WrappedObject(ATL::Value* value) => Bridge.DotNetObjectManagedGetObject(*(ATL::MXS_dotNet.DotNetObjectManaged**)((long)value + 16));
 
-    static void TypeJobs(string typeName)
+    static void ScriptClassAndControl(string typeName)
     {
         ATL::Value* cls = Bridge.DotNetClassFromTypeName(Ansi(typeName));
         if (cls == null)

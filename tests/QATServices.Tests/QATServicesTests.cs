@@ -61,7 +61,7 @@ public unsafe class QATServicesTests
         return text.ToString();
     }
 
-    [Fact] // K1
+    [Fact]
     public void AddQuickAccessCommand_MakesHistoryAndActionButtons()
     {
         ComponentManager.QuickAccessToolBar.Items.Clear();
@@ -76,7 +76,7 @@ public unsafe class QATServicesTests
         Assert.Equal(1, hs_action_runs(0, 40006));
     }
 
-    [Fact] // K1
+    [Fact]
     public void OnQuickAccessItemsChanged_SetsUpAndReleasesHistoryButtons()
     {
         ComponentManager.QuickAccessToolBar.Items.CollectionChanged += Module1.OnQuickAccessItemsChanged;
@@ -94,7 +94,7 @@ public unsafe class QATServicesTests
         }
     }
 
-    [Fact] // K2
+    [Fact]
     public void History_ListsStepsAndGoesToTheChosenOne()
     {
         hs_clear_history();
@@ -121,7 +121,7 @@ public unsafe class QATServicesTests
         Assert.Equal(1, hs_redo_count());
     }
 
-    [Fact] // K2 errors
+    [Fact]
     public void History_EmptyGivesEmptyDropDown_NonItemParameterThrows()
     {
         hs_clear_history();
@@ -135,7 +135,7 @@ public unsafe class QATServicesTests
         Assert.Throws<InvalidCastException>(() => undo.CommandHandler.Execute("not an item"));
     }
 
-    [Fact] // K3
+    [Fact]
     public void ApplicationMenu_AndRecentDocuments()
     {
         Module1.ConfigureApplicationMenu(null);
@@ -156,7 +156,7 @@ public unsafe class QATServicesTests
         Assert.Equal(0L, *(long*)&native);
     }
 
-    [Fact] // K4
+    [Fact]
     public void FrameServices()
     {
         Module1.SetApplicationWindow(null, (HWND__*)0x1234);
@@ -173,7 +173,7 @@ public unsafe class QATServicesTests
         Assert.False(Module1.InfoCenterHasFocus(null));
     }
 
-    [Fact] // K4, and a theme neither dark nor light
+    [Fact] // also a theme neither dark nor light
     public void ColorTheme_SetByCallAndByHostChange()
     {
         MaxApp.Application* app = hs_create_app();
@@ -190,7 +190,7 @@ public unsafe class QATServicesTests
         Assert.Equal(3, hs_app_refreshes(app));
     }
 
-    [Fact] // K5
+    [Fact]
     public void AssemblyLoader_LoadsAtlAndRunsItsEntry()
     {
         string folder = Path.Combine(Path.GetTempPath(), "qat-plugins-atl");
@@ -201,7 +201,7 @@ public unsafe class QATServicesTests
         Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "ATL");
     }
 
-    [Fact] // K5 error: an entry that throws, reported on standard error
+    [Fact] // an entry that throws, reported on standard error
     public void AssemblyLoader_ReportsThrowingEntry()
     {
         string folder = Path.Combine(Path.GetTempPath(), "qat-plugins-throwing");
@@ -210,7 +210,7 @@ public unsafe class QATServicesTests
         Assert.Contains("ThrowingPlugin.AssemblyMain failed: plug-in failed", RunLoader(folder));
     }
 
-    [Fact] // K6
+    [Fact]
     public void WelcomeScreen_ShownOnlyWhenTheSettingSaysSo()
     {
         WelcomeScreenWindow.SettingsFile = Path.GetTempFileName();
@@ -225,7 +225,7 @@ public unsafe class QATServicesTests
         Assert.Equal(new IntPtr(0x42), window.Owner);
     }
 
-    [Fact] // K7
+    [Fact]
     public void LoadResourceString_ReadsTheHostsString()
     {
         hs_set_resource(181, "Layout error");
@@ -236,7 +236,7 @@ public unsafe class QATServicesTests
     static int exits;
     static void CountExit() { exits++; }
 
-    [Fact] // K8
+    [Fact]
     public void ModuleLife_StartedOnceAndUnloadsOnce()
     {
         Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.ExitProgress);
@@ -251,7 +251,7 @@ public unsafe class QATServicesTests
         Assert.Equal(1, Module1.ExitSignaled);
     }
 
-    [Fact] // K8 errors: the branches of IsSafeToInitialize, and a failed start named by its stage
+    [Fact] // the branches of IsSafeToInitialize, and a failed start named by its stage
     public void IsSafeToInitialize_Branches_AndFailedStart()
     {
         uint dllmain = Module1.__native_dllmain_reason, vcclrit = Module1.__native_vcclrit_reason;
@@ -279,7 +279,7 @@ public unsafe class QATServicesTests
         }
     }
 
-    [Fact] // K8 errors: the branches of IsInitializationNeeded
+    [Fact] // the branches of IsInitializationNeeded
     public void IsInitializationNeeded_Branches()
     {
         bool process = Module1.ProcessStarted, domain = Module1.DomainStarted;

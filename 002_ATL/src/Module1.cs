@@ -789,8 +789,7 @@ internal partial class Module1
         // The handle is kept as a 32-bit int, so this layout only holds in a 32-bit process.
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
-        object target;
-        if ((target = ((GCHandle)intPtr).Target) == null)
+        if (((GCHandle)intPtr).Target == null)
         {
             MXS_dotNet.DotNetClassManaged.delegate_proxy_type delegate_proxy_type = new MXS_dotNet.DotNetClassManaged.delegate_proxy_type(pNativeTarget);
             IntPtr intPtr2 = new IntPtr(*(int*)((long)e + 4));
@@ -839,8 +838,7 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
-        object target;
-        if ((target = ((GCHandle)intPtr).Target) == null)
+        if (((GCHandle)intPtr).Target == null)
         {
             MXS_dotNet.DotNetMethod.delegate_proxy_type delegate_proxy_type = new MXS_dotNet.DotNetMethod.delegate_proxy_type(pNativeTarget);
             IntPtr intPtr2 = new IntPtr(*(int*)((long)e + 4));
@@ -902,8 +900,7 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
-        object target;
-        if ((target = ((GCHandle)intPtr).Target) == null)
+        if (((GCHandle)intPtr).Target == null)
         {
             MXS_dotNet.DotNetMXSValue.delegate_proxy_type delegate_proxy_type = new MXS_dotNet.DotNetMXSValue.delegate_proxy_type(pNativeTarget);
             IntPtr intPtr2 = new IntPtr(*(int*)((long)e + 4));
@@ -978,8 +975,7 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
-        object target;
-        if ((target = ((GCHandle)intPtr).Target) == null)
+        if (((GCHandle)intPtr).Target == null)
         {
             MXS_dotNet.DotNetObjectManaged.delegate_proxy_type delegate_proxy_type = new MXS_dotNet.DotNetObjectManaged.delegate_proxy_type(pNativeTarget);
             IntPtr intPtr2 = new IntPtr(*(int*)((long)e + 4));
@@ -1228,8 +1224,7 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(int*)((long)e + 4));
         GCHandle gCHandle;
-        object target;
-        if ((target = ((GCHandle)intPtr).Target) == null)
+        if (((GCHandle)intPtr).Target == null)
         {
             MXS_dotNet.mxsCDotNetHostWnd.delegate_proxy_type delegate_proxy_type = new MXS_dotNet.mxsCDotNetHostWnd.delegate_proxy_type(pNativeTarget);
             IntPtr intPtr2 = new IntPtr(*(int*)((long)e + 4));

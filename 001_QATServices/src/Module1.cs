@@ -362,16 +362,7 @@ internal partial class Module1
 
     internal unsafe static bool InfoCenterHasFocus(InfoCenterHostImp* d)
     {
-        HWND__* ptr;
-        if (null != Autodesk.Windows.ComponentManager.InfoCenterToolBarHost)
-        {
-            ptr = (HWND__*)Autodesk.Windows.ComponentManager.InfoCenterToolBarHost.Handle.ToPointer();
-        }
-        else
-        {
-            ptr = null;
-        }
-
+        HWND__* ptr = GetInfoCenterWindow(d);
         // When there is no info center host, the pointer is null, so the result is true only when
         // GetFocus also returns null.
         return GetFocus() == ptr;

@@ -192,23 +192,17 @@ internal partial class Module1
 
     internal unsafe static int GetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
     {
-        IntPtr intPtr = new IntPtr(*(long*)d);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount;
+        return GetRecentDocumentList(d).MaximumCount;
     }
 
     internal unsafe static void SetMaximumRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d, int count)
     {
-        IntPtr intPtr = new IntPtr(*(long*)d);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        ((MaxApp.RecentDocumentList)gCHandle.Target).MaximumCount = count;
+        GetRecentDocumentList(d).MaximumCount = count;
     }
 
     internal unsafe static int GetRecentDocumentCount(MaxApp.ApplicationRecentDocumentList* d)
     {
-        IntPtr intPtr = new IntPtr(*(long*)d);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return ((MaxApp.RecentDocumentList)gCHandle.Target).Count;
+        return GetRecentDocumentList(d).Count;
     }
 
     internal unsafe static void DestroyNativeString(ManagedServices.NativeString* d)
